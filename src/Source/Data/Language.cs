@@ -1,0 +1,6 @@
+namespace MultiBankExplorer.Data {
+  internal struct Language {
+    internal string languageId;
+    internal string languageName;
+  }
+}

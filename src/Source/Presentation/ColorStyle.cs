@@ -1,0 +1,9 @@
+namespace MultiBankExplorer.Presentation {
+  internal enum ColorStyle {
+    Solid,
+    HorizontalGradient,
+    VerticalGradient,
+    ForwardDiagonalGradient,
+    BackwardDiagonalGradient
+  }
+}
