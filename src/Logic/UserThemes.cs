@@ -108,7 +108,7 @@ namespace MultiBankExplorer.Logic {
 		}
 		
 		private void LoadThemes() {
-			DirectoryInfo NewDir=new DirectoryInfo("Themes\\");
+			DirectoryInfo NewDir=new DirectoryInfo("Themes/");
 			//theme files of the old location are migrated to the themes location...
 			if (NewDir.Exists) {
 				FileInfo[] oldFiles=NewDir.GetFiles();

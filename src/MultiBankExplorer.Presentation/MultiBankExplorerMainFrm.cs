@@ -105,7 +105,7 @@ namespace MultiBankExplorer.Presentation
                 if (licenseData == null)
                 {
                     licenseData =
-                        DataDecrypt.DecryptBookLicenceFile(Application.StartupPath + "\\" +
+                        DataDecrypt.DecryptBookLicenceFile(Application.StartupPath + "/" +
                         MbeSettings.CdEan + ".key");
                 }
                 if (licenseData != null)
@@ -532,7 +532,7 @@ namespace MultiBankExplorer.Presentation
                 if (node.Name.Length == 23)
                 {
                     themesId = node.Name.Substring(13, 6);
-                    fileFullName = "ViewerData\\" + themesId + MbeApp.settings.SelectedLanguage +
+                    fileFullName = "ViewerData/" + themesId + MbeApp.settings.SelectedLanguage +
                         ".xml";
                     fileInfo = new FileInfo(fileFullName);
                     if (fileInfo.Exists)
@@ -900,9 +900,9 @@ namespace MultiBankExplorer.Presentation
                     XmlDocument doc = new XmlDocument();
                     try
                     {
-                        doc.Load("IllustratedThemes\\" + selectedTheme);
+                        doc.Load("IllustratedThemes/" + selectedTheme);
                         XmlNode imgnode = doc.GetElementsByTagName("image")[0];
-                        String imgname = Environment.CurrentDirectory + "\\IllustratedThemes\\"
+                        String imgname = Environment.CurrentDirectory + "/IllustratedThemes/"
                             + imgnode.Attributes.GetNamedItem("name").Value;
                         String imgwidth = imgnode.Attributes.GetNamedItem("width").Value;
                         String imgheight = imgnode.Attributes.GetNamedItem("height").Value;
@@ -968,7 +968,7 @@ namespace MultiBankExplorer.Presentation
                     MbeApp.settings.DisplayRightBlock = false;
 
                     // show themes info
-                    String fileName = "ViewerData\\" + themesId +
+                    String fileName = "ViewerData/" + themesId +
                             MbeApp.settings.SelectedLanguage + ".xml";
                     FileInfo fileInfo = new FileInfo(fileName);
                     if (fileInfo.Exists)
@@ -995,7 +995,7 @@ namespace MultiBankExplorer.Presentation
                     }
                     else
                     {
-                        fileName = "ViewerData\\" + themesId + "cs.xml";
+                        fileName = "ViewerData/" + themesId + "cs.xml";
                         fileInfo = new FileInfo(fileName);
                         if (fileInfo.Exists)
                         {
@@ -1438,7 +1438,7 @@ namespace MultiBankExplorer.Presentation
                 System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName.ToString();
             try
             {
-                Process.Start("Help\\help_" + shortLanguageName + ".chm");
+                Process.Start("Help/help_" + shortLanguageName + ".chm");
             }
             catch (System.ComponentModel.Win32Exception)
             {

@@ -29,11 +29,11 @@ namespace MultiBankExplorer.Data
         internal const String MbuFileExtension = ".mbu";
         internal const String MbvFileExtension = ".mbv";
         internal const String UserDictionariesDirName = "User Dictionaries";
-        internal const String DictionariesDir = @"Dictionaries\";
-        internal const String SettingsDefaultDir = @"Settings\";
-        internal const String IllustratedThemesDir = @"IllustratedThemes\";
-        internal const String IllustratedThemesDefinition = @"IllustratedThemes\illustrations.xml";
-        internal const String DefaultThemesDir = @"Themes\";
+        internal const String DictionariesDir = @"Dictionaries/";
+        internal const String SettingsDefaultDir = @"Settings/";
+        internal const String IllustratedThemesDir = @"IllustratedThemes/";
+        internal const String IllustratedThemesDefinition = @"IllustratedThemes/illustrations.xml";
+        internal const String DefaultThemesDir = @"Themes/";
         internal const String BookcaseXmlTitle = "Bookcase";
         internal const String ActiveBooksXmlTitle = "ActiveBooks";
         internal const String AvailableBooksXmlTitle = "AvailableBooks";
@@ -98,15 +98,15 @@ namespace MultiBankExplorer.Data
 
         internal static readonly String ApplicationDataFolder = String.Concat(
             Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-            @"\Fraus\RalsaVel\");
+            @"/Fraus/RalsaVel/");
         internal static readonly String GlobalApplicationDataFolder = String.Concat(
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-            @"\Fraus\RalsaVel\");
-        internal static readonly String SettingsDir = String.Concat(ApplicationDataFolder, @"Settings\");
-        internal static readonly String ThemesDir = String.Concat(ApplicationDataFolder, @"Themes\");
+            @"/Fraus/RalsaVel/");
+        internal static readonly String SettingsDir = String.Concat(ApplicationDataFolder, @"Settings/");
+        internal static readonly String ThemesDir = String.Concat(ApplicationDataFolder, @"Themes/");
         internal static readonly String ViewerDataDir = String.Concat(ApplicationDataFolder, "ViewerData");
-        internal static readonly String TemporaryDir = String.Concat(ApplicationDataFolder, @"Temporary Multimedia\");
-        internal static readonly String UserDictionariesDir = String.Concat(ApplicationDataFolder, @"User Dictionaries\");
+        internal static readonly String TemporaryDir = String.Concat(ApplicationDataFolder, @"Temporary Multimedia/");
+        internal static readonly String UserDictionariesDir = String.Concat(ApplicationDataFolder, @"User Dictionaries/");
         internal static readonly FontFamily DefaultFont = new FontFamily(FontFamily.GenericSansSerif.Name);
 
         private static Char[] notNeededChars = new Char[] { ' ', '(', ')', '=', '-', '{', '}', '\\', '*', '+', '.', ';', '?', '/', '<', '>', ',', '!' };
@@ -439,7 +439,7 @@ namespace MultiBankExplorer.Data
         /// <param name="sourceFile">The source file.</param>
         internal void LoadImagesPath(String sourceFile)
         {
-            imagesDir = GetExecPath() + @"\Dictionaries";
+            imagesDir = GetExecPath() + @"/Dictionaries";
         }
 
         /// <summary>
@@ -448,7 +448,7 @@ namespace MultiBankExplorer.Data
         /// <param name="sourceFile">The source file.</param>
         internal void LoadAudiosPath(String sourceFile)
         {
-            audiosDir = GetExecPath() + @"\Dictionaries";
+            audiosDir = GetExecPath() + @"/Dictionaries";
         }
 
         /// <summary>
@@ -457,7 +457,7 @@ namespace MultiBankExplorer.Data
         /// <param name="sourceFile">The source file.</param>
         internal void LoadVideosPath(String sourceFile)
         {
-            videosDir = GetExecPath() + @"\Dictionaries";
+            videosDir = GetExecPath() + @"/Dictionaries";
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace MultiBankExplorer.Data
         /// <param name="sourceFile">The source file.</param>
         internal void LoadPronounciationPath(String sourceFile)
         {
-            pronounciationDir = GetExecPath() + @"\Dictionaries";
+            pronounciationDir = GetExecPath() + @"/Dictionaries";
         }
 
         /// <summary>
@@ -740,14 +740,14 @@ namespace MultiBankExplorer.Data
                     Directory.CreateDirectory(ViewerDataDir);
                     DirectoryInfo sourceDir = new DirectoryInfo(
                         Path.GetDirectoryName(Application.ExecutablePath)
-                        + @"\ViewerData");
+                        + @"/ViewerData");
                     if (sourceDir.Exists)
                     {
                         foreach (FileInfo fi in sourceDir.GetFiles())
                         {
                             try
                             {
-                                fi.CopyTo(targetDir.FullName + @"\" + fi.Name);
+                                fi.CopyTo(targetDir.FullName + @"/" + fi.Name);
                             }
                             catch (Exception)
                             {

@@ -33,7 +33,7 @@ namespace MultiBankExplorer.Data {
 
     internal string GetStyleSheetFileName() {
       string idFilePath = this.fileName;
-      string[] x = idFilePath.Split(new char[] {'\\', '.'});
+      string[] x = idFilePath.Split(new char[] {'\\', '/', '.'});
       string xslFile = x[1];
       xslFile += ".xsl";
       return xslFile;
@@ -41,7 +41,7 @@ namespace MultiBankExplorer.Data {
 
     internal string GetMiniStyleSheetFileName() {
       string idFilePath = this.fileName;
-      string[] x = idFilePath.Split(new char[] {'\\', '.'});
+      string[] x = idFilePath.Split(new char[] {'\\', '/', '.'});
       string xslFile = x[1];
       xslFile += "Mini.xsl";
       return xslFile;

@@ -123,14 +123,14 @@ namespace MultiBankExplorer.Logic
             {
                 string[] separatingSigns = { " src=\"" };
                 string pictureAddress = elementHTML.Split(separatingSigns, StringSplitOptions.RemoveEmptyEntries)[1].Replace("\">", "");
-                string[] pictureInfo = pictureAddress.Split('\\');
+                string[] pictureInfo = pictureAddress.Split('\\', '/');
                 string fileName = pictureInfo[pictureInfo.Length - 1]; // fileName
 
                 // instantiate multimedialoader
                 MultimediaDataLoader tmpMediaLoader = new MultimediaDataLoader();
                 tmpMediaLoader.CreateAndLoadMultimediaFile(fileName, "TOP", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
 
-                string[] parameter = { MbeSettings.TemporaryDir + "\\" + fileName };
+                string[] parameter = { MbeSettings.TemporaryDir + "/" + fileName };
                 IllustrationFrm test = new IllustrationFrm(parameter);
                 test.Show();
                 return;
@@ -142,14 +142,14 @@ namespace MultiBankExplorer.Logic
             {
                 string[] separatingSigns = { " src=\"", "\">" };
                 string pictureAddress = elementHTML.Split(separatingSigns, StringSplitOptions.RemoveEmptyEntries)[1];
-                string[] pictureInfo = pictureAddress.Split('\\');
+                string[] pictureInfo = pictureAddress.Split('\\', '/');
                 string fileName = pictureInfo[pictureInfo.Length - 1]; // fileName
 
                 // instantiate multimedialoader
                 MultimediaDataLoader tmpMediaLoader = new MultimediaDataLoader();
                 tmpMediaLoader.CreateAndLoadMultimediaFile(fileName, "TOP", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
 
-                string[] parameter = { MbeSettings.TemporaryDir + "\\" + fileName };
+                string[] parameter = { MbeSettings.TemporaryDir + "/" + fileName };
                 IllustrationFrm test = new IllustrationFrm(parameter);
                 test.Show();
                 return;
@@ -214,14 +214,14 @@ namespace MultiBankExplorer.Logic
             string pictureAddress = elementHtml.Split(separatingSigns, StringSplitOptions.RemoveEmptyEntries)[1];
             pictureAddress = System.Text.RegularExpressions.Regex.Replace(pictureAddress, "\".*>", string.Empty);
 
-            string[] pictureInfo = pictureAddress.Split('\\');
+            string[] pictureInfo = pictureAddress.Split('\\', '/');
             string fileName = pictureInfo[pictureInfo.Length - 1]; // fileName
 
             // instantiate multimedialoader
                 MultimediaDataLoader tmpMediaLoader = new MultimediaDataLoader();
             tmpMediaLoader.CreateAndLoadMultimediaFile(fileName, "I", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
 
-            string[] parameter = { MbeSettings.TemporaryDir + "\\" + fileName };
+            string[] parameter = { MbeSettings.TemporaryDir + "/" + fileName };
             IllustrationFrm test = new IllustrationFrm(parameter);
             test.Show();
         }

@@ -167,7 +167,7 @@ namespace MultiBankExplorer.Logic
             FileInfo fileInfo = new FileInfo(path);
             if (!fileInfo.Exists)
             {
-                path = "Settings\\Books.xml";
+                path = "Settings/Books.xml";
             }
             
             fileInfo = new FileInfo(path);
@@ -434,7 +434,7 @@ namespace MultiBankExplorer.Logic
         private void DetectNewBooks()
         {
             Book book;
-            DirectoryInfo dir = new DirectoryInfo("Dictionaries\\");
+            DirectoryInfo dir = new DirectoryInfo("Dictionaries/");
             
             if (dir.Exists)
             {
@@ -444,7 +444,7 @@ namespace MultiBankExplorer.Logic
                 {
                     bool exists = false;
                     book = new Book();
-                    book.FileName = "Dictionaries\\" + file.Name;
+                    book.FileName = "Dictionaries/" + file.Name;
 
                     string oppositeBook = string.Empty;
                     bool displayBlocks = true;
@@ -588,7 +588,7 @@ namespace MultiBankExplorer.Logic
                 {
                     foreach (Book activeBook in this.ActiveBooks)
                     {
-                        string oppositeBookFile = activeBook.FileName.Split('\\', '.')[1]; // extension must be removed because some opposite book file entries contain wrong extension!
+                        string oppositeBookFile = activeBook.FileName.Split('\\', '/', '.')[1]; // extension must be removed because some opposite book file entries contain wrong extension!
                         if (currentBook.OppositeBookName == oppositeBookFile)
                         {
                             oppositeBook = activeBook;
@@ -599,7 +599,7 @@ namespace MultiBankExplorer.Logic
                     {
                         foreach (Book availableBook in this.AvailableBooks)
                         {
-                            string oppositeBookFile = availableBook.FileName.Split('\\', '.')[1]; // extension must be removed because some opposite book file entries contain wrong extension!
+                            string oppositeBookFile = availableBook.FileName.Split('\\', '/', '.')[1]; // extension must be removed because some opposite book file entries contain wrong extension!
                             if (currentBook.OppositeBookName == oppositeBookFile)
                             {
                                 oppositeBook = availableBook;

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using MultiBankExplorer.Data;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MultiBankExplorer.Tests
+{
+    /// <summary>
+    /// One program folder and one user data folder in a temporary place, shared by all tests:
+    /// the program's statics are made once, so the folders are laid before the first of them.
+    /// </summary>
+    internal static class TestWorld
+    {
+        internal static readonly string Root = Path.Combine(Path.GetTempPath(), "mbe-tests-" + Guid.NewGuid().ToString("N"));
+        internal static readonly string AppDir = Path.Combine(Root, "app");
+
+        static TestWorld()
+        {
+            // set before any method that names the program's statics is compiled: Mono runs their initializers then
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
+            Prepare();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void Prepare()
+        {
+            Directory.CreateDirectory(Path.Combine(AppDir, "Dictionaries"));
+            Directory.CreateDirectory(Path.Combine(AppDir, "Settings"));
+            Environment.CurrentDirectory = AppDir;
+            WriteBook("EnCs60");
+            WriteBook("CsEn61");
+            foreach (string file in new[] { "Books.xml", "Settings.xml" })
+            {
+                File.Copy(Path.Combine(SourceDir, "..", "..", "src", "Settings", file), Path.Combine(AppDir, "Settings", file));
+            }
+            StartProgramParts();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void StartProgramParts()
+        {
+            MbeApp.settings.ToString();
+        }
+
+        /// <summary>Lays the folders (once) and makes the program folder the current one.</summary>
+        internal static void Init()
+        {
+            Environment.CurrentDirectory = AppDir;
+        }
+
+        /// <summary>Writes a sample book of stubs/BookWriter into Dictionaries/.</summary>
+        internal static void WriteBook(string name)
+        {
+            string source = Path.Combine(SourceDir, name + ".txt");
+            BookWriter.Program.Write(File.ReadAllLines(source), Path.Combine(AppDir, "Dictionaries", name + ".mbb"), SourceDir);
+        }
+
+        internal static string SourceDir
+        {
+            get
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(dir, "stubs")))
+                {
+                    dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+                }
+                return Path.Combine(dir, "stubs", "BookWriter");
+            }
+        }
+
+        internal static Book BookOf(string name)
+        {
+            foreach (Book book in MbeApp.bookcase.ActiveBooks)
+            {
+                if (book.FileName == "Dictionaries/" + name + ".mbb")
+                {
+                    return book;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>A new instance of a singleton of the program, as its private constructor makes it.</summary>
+        internal static T NewInstance<T>()
+        {
+            return (T)Activator.CreateInstance(typeof(T), true);
+        }
+    }
+}
