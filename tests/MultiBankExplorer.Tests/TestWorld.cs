@@ -21,7 +21,7 @@ namespace MultiBankExplorer.Tests
         {
             // set before any method that names the program's statics is compiled: Mono runs their initializers then
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
-            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(Root, true);
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => Directory.Delete(Root, true);
             Prepare();
         }
 
