@@ -514,6 +514,7 @@ namespace MultiBankExplorer.Presentation
         {
             mBETree.Initialize(MbeSettings.ViewerDataDir);
             dictionaryInfoFirstTimeDisplayed = false;
+            IntPtr treeHandle = this.searchTreeView.Handle; // the tree selects (AfterSelect) only once it has its window
             TreeNodeCollection nodes = this.searchTreeView.Nodes;
             foreach (Book activeBook in MbeApp.bookcase.ActiveBooks)
             {
@@ -1143,8 +1144,8 @@ namespace MultiBankExplorer.Presentation
 
         private void WriteKeywordToHistory(Keyword keyword)
         {
-            historyBackToolStripSplitBtn.Enabled = false;
-            historyForwardToolStripSplitBtn.Enabled = false;
+            historyBackToolStripSplitBtn.Enabled = true;
+            historyForwardToolStripSplitBtn.Enabled = true;
 
             Keyword temp = null;
             foreach (Object historyItem in MbeApp.history.HistoryBackList)
@@ -1176,8 +1177,8 @@ namespace MultiBankExplorer.Presentation
 
         private void WriteKeywordToHistory(UserKeyword keyword)
         {
-            historyBackToolStripSplitBtn.Enabled = false;
-            historyForwardToolStripSplitBtn.Enabled = false;
+            historyBackToolStripSplitBtn.Enabled = true;
+            historyForwardToolStripSplitBtn.Enabled = true;
 
             UserKeyword temp = null;
             foreach (Object historyItem in MbeApp.history.HistoryBackList)

@@ -210,11 +210,13 @@ namespace Mono.WebKit
             if (block)
             {
                 NewLine();
+                var margin = System.Text.RegularExpressions.Regex.Match(element.GetAttribute("style") ?? string.Empty, @"margin-left:\s*(\d+)px");
+                indent += margin.Success ? int.Parse(margin.Groups[1].Value) : 0;
                 if (element.tag == "UL" || element.tag == "OL" || element.tag == "BLOCKQUOTE")
                 {
                     indent += 16;
-                    x = Margin + indent;
                 }
+                x = Margin + indent;
             }
             if (element.tag == "BR")
             {

@@ -30,6 +30,11 @@ namespace MultiBankExplorer.Logic
                 return null;
             }
             data = ReplaceWithEntities(data);
+            MbeApp.appHtmlParser.Pronunciations.Clear();
+            foreach (Match match in Regex.Matches(data, "<img id=\"VID\" file=\"([^\"]+)\""))
+            {
+                MbeApp.appHtmlParser.Pronunciations.Add(match.Groups[1].Value);
+            }
             if (!String.IsNullOrEmpty(markedTextTag) && !String.IsNullOrEmpty(markedText))
             {
                 string text = Regex.Replace(markedText, @" \(\d+\)$", String.Empty).Trim(MbeSettings.GetMarkedTrimChars());
@@ -38,7 +43,7 @@ namespace MultiBankExplorer.Logic
             }
             data = PackBlock(data, "TOP-BLOCK");
             data = PackBlock(data, "LEFT-BLOCK");
-            return ConvertToHtml("<DataToDisplay>" + data + "</DataToDisplay>", StyleSheetPath(keyword.KeywordBook));
+            return ConvertToHtml("<DataToDisplay xml:space=\"preserve\">" + data + "</DataToDisplay>", StyleSheetPath(keyword.KeywordBook));
         }
 
         /// <summary>
@@ -62,7 +67,7 @@ namespace MultiBankExplorer.Logic
                     book = activeBook;
                 }
             }
-            return book == null ? null : ConvertToHtml("<DataToDisplay>" + data + "</DataToDisplay>", StyleSheetPath(book));
+            return book == null ? null : ConvertToHtml("<DataToDisplay xml:space=\"preserve\">" + data + "</DataToDisplay>", StyleSheetPath(book));
         }
 
         /// <summary>

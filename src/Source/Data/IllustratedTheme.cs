@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+
+namespace MultiBankExplorer.Data
+{
+    /// <summary>
+    /// A theme drawn as an image map: its name and the file (in IllustratedThemes/) of its image and areas.
+    /// </summary>
+    internal class IllustratedTheme
+    {
+        private string name;
+        private string fileName;
+
+        internal string Name
+        {
+            get { return this.name; }
+        }
+
+        internal string FileName
+        {
+            get { return this.fileName; }
+        }
+
+        /// <summary>
+        /// Loads the themes listed in the illustrated themes definition: theme elements with a name and a file.
+        /// </summary>
+        /// <returns>The themes, none when the definition is missing</returns>
+        internal static List<IllustratedTheme> LoadThemes()
+        {
+            List<IllustratedTheme> themes = new List<IllustratedTheme>();
+            if (File.Exists(MbeSettings.IllustratedThemesDefinition))
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.XmlResolver = null;
+                doc.Load(MbeSettings.IllustratedThemesDefinition);
+                foreach (XmlNode node in doc.GetElementsByTagName("theme"))
+                {
+                    IllustratedTheme theme = new IllustratedTheme();
+                    theme.name = node.Attributes["name"].Value;
+                    theme.fileName = node.Attributes["file"].Value;
+                    themes.Add(theme);
+                }
+            }
+            return themes;
+        }
+    }
+}
