@@ -148,7 +148,6 @@ namespace Mono.WebKit
             Dock = DockStyle.Fill;
             BackColor = Color.White;
             Font = new Font(FontFamily.GenericSansSerif, 10f);
-            SetStyle(ControlStyles.Selectable, false);
             scrollBar.Dock = DockStyle.Right;
             scrollBar.Visible = false;
             scrollBar.ValueChanged += delegate { scroll = scrollBar.Value; Invalidate(); };
@@ -201,7 +200,9 @@ namespace Mono.WebKit
 
         void Flow(Graphics g, Element element)
         {
-            if (element.tag == "HEAD" || element.tag == "SCRIPT" || element.tag == "STYLE" || element.tag == "MAP")
+            string style = (element.GetAttribute("style") ?? string.Empty).Replace(" ", string.Empty);
+            if (element.tag == "HEAD" || element.tag == "SCRIPT" || element.tag == "STYLE" || element.tag == "MAP"
+                || style.Contains("display:none") || System.Text.RegularExpressions.Regex.IsMatch(style, @"(^|;)width:0(%|px)?;"))
             {
                 return;
             }
@@ -364,6 +365,23 @@ namespace Mono.WebKit
             }
         }
 
+        /// <summary>The page keeps the arrow keys, as a browser does.</summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return (keyData & Keys.KeyCode) >= Keys.Left && (keyData & Keys.KeyCode) <= Keys.Down || base.IsInputKey(keyData);
+        }
+
+        /// <summary>Keys pressed in the page reach the browser control's PreviewKeyDown handlers.</summary>
+        protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
+        {
+            base.OnPreviewKeyDown(e);
+            if (Parent != null)
+            {
+                typeof(Control).GetMethod("OnPreviewKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(Parent, new object[] { e });
+            }
+        }
+
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             if (scrollBar.Visible)
@@ -375,6 +393,7 @@ namespace Mono.WebKit
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
+            Focus();
             browser.Raise("mousedown", e.Location);
         }
 
