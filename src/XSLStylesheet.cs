@@ -1479,7 +1479,7 @@ namespace MultiBankExplorer.Data
 
         #region Default stylesheet
 
-        private string explorerBodyStyle = "font-family:Times New Roman;font-size:0.9em;color:#000000;background:#ffffff;width:100%;";
+        private string explorerBodyStyle = "font-family:Times New Roman;font-size:12pt;color:#000000;background:#ffffff;width:100%;";
         private Color explorerBodyFontColor = new Color();
         private Color explorerBodyBgColor = new Color();
 
@@ -1528,7 +1528,7 @@ namespace MultiBankExplorer.Data
 
         private string explorerHPackageStyle = "margin-bottom:15px;";
 
-        private string explorerHInnerStyle = "font-size:180%;margin-left:2px;padding:0.3em;color:white;";
+        private string explorerHInnerStyle = "font-size:18pt;margin-left:2px;padding:0.3em;color:white;";
         private Color explorerHInnerFontColor = new Color();
         private Color explorerHInnerBgColor = new Color();
 
