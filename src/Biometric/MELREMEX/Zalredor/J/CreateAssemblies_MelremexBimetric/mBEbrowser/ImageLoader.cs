@@ -68,7 +68,7 @@ namespace mBEbrowserSpace
 			int destX = 0;
 			int destY = 0;
 
-			Bitmap bmPhoto = new Bitmap(destWidth, destHeight, PixelFormat.Format24bppRgb);
+			Bitmap bmPhoto = new Bitmap(destWidth, destHeight, PixelFormat.Format32bppArgb);
 			bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
 
 			Graphics grPhoto = Graphics.FromImage(bmPhoto);
@@ -93,7 +93,7 @@ namespace mBEbrowserSpace
 				int destX = 0;
 				int destY = 0;
 
-				Bitmap bmPhoto = new Bitmap(destWidth, destHeight, PixelFormat.Format24bppRgb);
+				Bitmap bmPhoto = new Bitmap(destWidth, destHeight, PixelFormat.Format32bppArgb);
 				bmPhoto.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
 
 				Graphics grPhoto = Graphics.FromImage(bmPhoto);
