@@ -16,7 +16,7 @@ namespace MultiBankExplorer.Tests
 
         private static Keyword Find(string word)
         {
-            Assert.True(MbeApp.appSearcher.FindAnyInCurrentBook(TestWorld.BookOf("EnCs60"), word));
+            Assert.True(UiThread.Run(() => MbeApp.appSearcher.FindAnyInCurrentBook(TestWorld.BookOf("EnCs60"), word)));
             return MbeApp.appSearcher.CurrentKeyword;
         }
 
@@ -49,7 +49,7 @@ namespace MultiBankExplorer.Tests
             dictionary.AddKeyword("three", "tři");
             dictionary.AddKeyword("two", "dva");
 
-            Assert.True(MbeApp.appSearcher.FindAnyInCurrentBook(book, "three"));
+            Assert.True(UiThread.Run(() => MbeApp.appSearcher.FindAnyInCurrentBook(book, "three")));
             MbeApp.appSearcher.FindNext();
             Assert.Equal("two", MbeApp.appSearcher.CurrentUserKeyword.Index);
             MbeApp.appSearcher.FindNext();

@@ -16,7 +16,7 @@ namespace MultiBankExplorer.Tests
 
         private static Keyword Find(string word)
         {
-            Assert.True(MbeApp.appSearcher.FindAnyInCurrentBook(TestWorld.BookOf("EnCs60"), word));
+            Assert.True(UiThread.Run(() => MbeApp.appSearcher.FindAnyInCurrentBook(TestWorld.BookOf("EnCs60"), word)));
             return MbeApp.appSearcher.CurrentKeyword;
         }
 

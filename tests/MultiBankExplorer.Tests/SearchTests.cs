@@ -13,7 +13,12 @@ namespace MultiBankExplorer.Tests
     /// </summary>
     public class SearchTests : IDisposable
     {
-        private readonly Form form = new Form();
+        private readonly Form form = UiThread.Run(() =>
+        {
+            Form created = new Form();
+            created.Handle.ToString();
+            return created;
+        });
         private SearchedIndexes results;
         private DataToVisualizeEventArgs visualized;
         private UserDataToVisualizeEventArgs userVisualized;
@@ -21,8 +26,6 @@ namespace MultiBankExplorer.Tests
         public SearchTests()
         {
             TestWorld.Init();
-            form.CreateControl();
-            form.Handle.ToString();
             MbeApp.appSearcher.DataToDisplay += OnDataToDisplay;
             MbeApp.appSearcher.DataToVisualize += OnDataToVisualize;
             MbeApp.appSearcher.UserDataToVisualize += OnUserDataToVisualize;
@@ -34,7 +37,7 @@ namespace MultiBankExplorer.Tests
             MbeApp.appSearcher.DataToVisualize -= OnDataToVisualize;
             MbeApp.appSearcher.UserDataToVisualize -= OnUserDataToVisualize;
             MbeApp.settings.SearchAlwaysInSubstrings = false;
-            form.Dispose();
+            UiThread.Run(() => form.Dispose());
         }
 
         private void OnDataToDisplay(object sender, DataToDisplayEventArgs e)
@@ -57,8 +60,11 @@ namespace MultiBankExplorer.Tests
             results = new SearchedIndexes();
             visualized = null;
             userVisualized = null;
-            MbeApp.appSearcher.Search(text, form);
-            Application.DoEvents();
+            UiThread.Run(() =>
+            {
+                MbeApp.appSearcher.Search(text, form);
+                Application.DoEvents();
+            });
         }
 
         private static string[] Titles(ArrayList keywords)

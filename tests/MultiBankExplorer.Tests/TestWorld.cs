@@ -21,6 +21,7 @@ namespace MultiBankExplorer.Tests
         {
             // set before any method that names the program's statics is compiled: Mono runs their initializers then
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             AppDomain.CurrentDomain.DomainUnload += (sender, e) => Directory.Delete(Root, true);
             Prepare();
         }
@@ -33,6 +34,11 @@ namespace MultiBankExplorer.Tests
             Environment.CurrentDirectory = AppDir;
             WriteBook("EnCs60");
             WriteBook("CsEn61");
+            Directory.CreateDirectory(Path.Combine(AppDir, "ViewerData"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ViewerData")))
+            {
+                File.Copy(file, Path.Combine(AppDir, "ViewerData", Path.GetFileName(file)));
+            }
             foreach (string file in new[] { "Books.xml", "Settings.xml" })
             {
                 File.Copy(Path.Combine(SourceDir, "..", "..", "src", "Settings", file), Path.Combine(AppDir, "Settings", file));

@@ -1,0 +1,192 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using MultiBankExplorer.Data;
+using MultiBankExplorer.Presentation;
+using Xunit;
+
+namespace MultiBankExplorer.Tests
+{
+    /// <summary>
+    /// The main window's jobs, made on the tests' UI thread once and driven through its own handlers.
+    /// </summary>
+    public class MainWindowTests
+    {
+        private static MultiBankExplorerMainFrm mainFrm;
+
+        public MainWindowTests()
+        {
+            TestWorld.Init();
+            if (mainFrm == null)
+            {
+                mainFrm = UiThread.Run(() =>
+                {
+                    MultiBankExplorerMainFrm form = new MultiBankExplorerMainFrm(new string[0]);
+                    form.Handle.ToString();
+                    return form;
+                });
+            }
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        internal static void Call(object owner, string name, params object[] args)
+        {
+            UiThread.Run(() => owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args));
+        }
+
+        private static string Entry
+        {
+            get { return UiThread.Run(() => Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText); }
+        }
+
+        private static TreeView Tree
+        {
+            get { return Field<TreeView>(mainFrm, "searchTreeView"); }
+        }
+
+        private static TextBox SearchText
+        {
+            get { return Field<mBEsearchBox.mbeSearchBox>(mainFrm, "mbeSearchBox").TextField; }
+        }
+
+        private static void Search(string word)
+        {
+            UiThread.Run(() => SearchText.Text = word);
+            Call(mainFrm, "pictureBoxSearchButton_Click", null, EventArgs.Empty);
+            Assert.True(UiThread.WaitFor(() => Tree.Nodes.Count > 0 && Tree.Nodes[0].Nodes.Count > 0
+                && Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText.Contains(">" + word + "<")));
+        }
+
+        /// <summary>Clicks the icon or text of a node of the HTML tree: ElementHTML is set on mouse down, then the click runs.</summary>
+        private static void ClickTreeNode(string fullPath)
+        {
+            mBEbrowser.mBEbrowserControl tree = Field<mBEbrowser.mBEbrowserControl>(mainFrm, "mBETree");
+            UiThread.Run(() => tree.ElementHTML = tree.webBrowser.Document.GetElementById(fullPath).GetElementsByTagName("span")[0]);
+            Call(mainFrm, "htmlBrowserDoc_Click", null, null);
+        }
+
+        private static void Key(Keys keys)
+        {
+            Call(mainFrm, "ActiveComponentOnKeyDown", mainFrm, new PreviewKeyDownEventArgs(keys));
+        }
+
+        [Fact]
+        public void StartListsTheActiveBooksAndShowsTheFirstBooksInfoPage()
+        {
+            MultiBankExplorerMainFrm started = UiThread.Run(() => new MultiBankExplorerMainFrm(new string[0]));
+            mBEbrowser.mBEbrowserControl tree = Field<mBEbrowser.mBEbrowserControl>(started, "mBETree");
+            Assert.True(UiThread.Run(() => tree.webBrowser.Document.GetElementById("English-Czech Dictionary") != null
+                && tree.webBrowser.Document.GetElementById("Czech-English Dictionary") != null));
+            Assert.Contains("A sample book of a few dozen entries", UiThread.Run(() => Field<WebBrowser>(started, "dataDisplayWebBrowser").DocumentText));
+        }
+
+        [Fact]
+        public void SearchBoxSearchesOnEnterAndIgnoresABlankText()
+        {
+            UiThread.Run(() => SearchText.Text = "apple");
+            Call(mainFrm, "mbeSearchBox_KeyPress", SearchText, new KeyPressEventArgs('\r'));
+            Assert.True(UiThread.WaitFor(() => Tree.Nodes.Find("Primary", true).Length > 0));
+            Assert.Contains("jablko", Entry);
+            Assert.Equal(new[] { "Primary", "Phrase", "Amendment" }, UiThread.Run(() => new[] { Tree.Nodes[0].Nodes[0].Name, Tree.Nodes[0].Nodes[1].Name, Tree.Nodes[0].Nodes[2].Name }));
+
+            UiThread.Run(() => SearchText.Text = " - ");
+            Call(mainFrm, "mbeSearchBox_KeyPress", SearchText, new KeyPressEventArgs('\r'));
+            Assert.Equal(2, UiThread.Run(() => Tree.Nodes.Count));
+        }
+
+        [Fact]
+        public void ClickInTheTreeOpensAFolderAndShowsAResult()
+        {
+            Search("apple");
+            ClickTreeNode("English-Czech Dictionary\\Phrases");
+            Assert.True(UiThread.Run(() => Tree.Nodes[0].Nodes[1].IsExpanded));
+            ClickTreeNode("English-Czech Dictionary\\Phrases\\apple pie");
+            Assert.Contains("<SPAN class=F-MARKED", Entry);
+            ClickTreeNode("English-Czech Dictionary\\Phrases");
+            Assert.False(UiThread.Run(() => Tree.Nodes[0].Nodes[1].IsExpanded));
+        }
+
+        [Fact]
+        public void NextAndPreviousEntryByButtonAndKeys()
+        {
+            Search("apple");
+            Call(mainFrm, "searchForwardToolStripBtn_Click", null, EventArgs.Empty);
+            Assert.Contains(">bank<", Entry);
+            Key(Keys.Control | Keys.Down);
+            Assert.Contains(">book<", Entry);
+            Key(Keys.Control | Keys.Up);
+            Call(mainFrm, "searchBackwardToolStripBtn_Click", null, EventArgs.Empty);
+            Assert.Contains(">apple<", Entry);
+        }
+
+        [Fact]
+        public void HistoryGoesBackAndForwardAndSearchesALastWordAgain()
+        {
+            Search("cat");
+            Search("dog");
+            Call(mainFrm, "historyBackToolStripSplitBtn_ButtonClick", null, EventArgs.Empty);
+            Assert.Contains(">cat<", Entry);
+            Key(Keys.Control | Keys.Right);
+            Assert.Contains(">dog<", Entry);
+
+            Call(mainFrm, "pictureBoxHistoryArrow_Click", null, EventArgs.Empty);
+            HistoryBox historyBox = Field<HistoryBox>(mainFrm, "historyBox");
+            Label cat = UiThread.Run(() => (Label)historyBox.Controls[1]);
+            Assert.Equal("cat", cat.Text);
+            Call(cat, "OnClick", EventArgs.Empty);
+            Assert.True(UiThread.WaitFor(() => Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText.Contains(">cat<")));
+            Assert.Equal("cat", UiThread.Run(() => SearchText.Text));
+        }
+
+        [Fact]
+        public void LetterTypedOutsideTheSearchBoxStartsANewSearchText()
+        {
+            UiThread.Run(() => SearchText.Text = "apple");
+            Key(Keys.D);
+            Assert.Equal("d", UiThread.Run(() => SearchText.Text));
+        }
+
+        [Fact]
+        public void PanelsHideAndShowThePhrases()
+        {
+            Search("egg");
+            Call(mainFrm, "hidePhrasesToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Contains("<DIV id=Phrases-Block-Package style=\"width:0%;", Entry);
+            Assert.False(MbeApp.settings.DisplayPhrasesBlock);
+            Call(mainFrm, "hidePhrasesToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Contains("<DIV id=Phrases-Block-Package style=\"width:100%;", Entry);
+        }
+
+        [Fact]
+        public void LanguageMenuListsTheLanguagesWithTheSelectedOneBold()
+        {
+            ToolStripMenuItem language = Field<ToolStripMenuItem>(mainFrm, "languageToolStripMenuItem");
+            Assert.Equal(new[] { "en:English:True", "cs:Čeština:False" }, UiThread.Run(() =>
+            {
+                string[] items = new string[language.DropDownItems.Count];
+                for (int i = 0; i < items.Length; i++)
+                {
+                    items[i] = language.DropDownItems[i].Name + ":" + language.DropDownItems[i].Text + ":" + language.DropDownItems[i].Font.Bold;
+                }
+                return items;
+            }));
+        }
+
+        [Fact]
+        public void ExitWritesTheBookcaseAndTheSettings()
+        {
+            File.Delete(MbeSettings.SettingsDir + MbeSettings.BooksFile);
+            File.Delete(MbeSettings.SettingsDir + MbeSettings.SettingsFile);
+            File.WriteAllText(MbeSettings.TemporaryDir + "old.wav", "RIFF");
+            Call(mainFrm, "multiBankExplorerMainFrm_FormClosing", null, null);
+            Assert.Contains("<FilePath>Dictionaries/EnCs60.mbb</FilePath>", File.ReadAllText(MbeSettings.SettingsDir + MbeSettings.BooksFile));
+            Assert.Contains("<SelectedLanguage>en</SelectedLanguage>", File.ReadAllText(MbeSettings.SettingsDir + MbeSettings.SettingsFile));
+            Assert.Empty(Directory.GetFiles(MbeSettings.TemporaryDir));
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace MultiBankExplorer.Tests
+{
+    /// <summary>
+    /// One thread with a message loop for the windows of the tests, as the program's own UI thread:
+    /// Invoke and BeginInvoke of other threads reach the windows made here.
+    /// </summary>
+    internal static class UiThread
+    {
+        private static readonly Form anchor;
+
+        static UiThread()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Form form = null;
+            Thread thread = new Thread(() =>
+            {
+                form = new Form();
+                form.CreateControl();
+                form.Handle.ToString();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            anchor = form;
+        }
+
+        internal static T Run<T>(Func<T> action)
+        {
+            return (T)anchor.Invoke(action);
+        }
+
+        internal static void Run(Action action)
+        {
+            anchor.Invoke(action);
+        }
+
+        /// <summary>Waits until the condition, read on the UI thread, holds.</summary>
+        internal static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                if (Run(condition))
+                {
+                    return true;
+                }
+                Thread.Sleep(50);
+            }
+            return false;
+        }
+    }
+}
