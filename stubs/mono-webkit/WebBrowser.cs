@@ -108,8 +108,16 @@ namespace Mono.WebKit
         public void Go(int index) { }
         public void Go(int index, bool relative) { }
         public void Home() { }
-        public void Reload() { }
-        public void Reload(ReloadOption option) { }
+        public void Reload() { Reload(ReloadOption.None); }
+
+        /// <summary>Mono's WebBrowser reloads when it is enabled or disabled (a modal window opens): the page stays and is loaded again.</summary>
+        public void Reload(ReloadOption option)
+        {
+            if (LoadFinished != null)
+            {
+                LoadFinished(this, new LoadFinishedEventArgs("about:blank"));
+            }
+        }
         public void ExecuteScript(string script) { throw new NotSupportedException(); }
         public IWindow Window { get { throw new NotSupportedException(); } }
 

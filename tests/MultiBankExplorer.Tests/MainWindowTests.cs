@@ -18,14 +18,24 @@ namespace MultiBankExplorer.Tests
         public MainWindowTests()
         {
             TestWorld.Init();
-            if (mainFrm == null)
+            mainFrm = MainFrm;
+        }
+
+        /// <summary>The main window all the tests of windows share: its handlers stay subscribed to the program's events.</summary>
+        internal static MultiBankExplorerMainFrm MainFrm
+        {
+            get
             {
-                mainFrm = UiThread.Run(() =>
+                if (mainFrm == null)
                 {
-                    MultiBankExplorerMainFrm form = new MultiBankExplorerMainFrm(new string[0]);
-                    form.Handle.ToString();
-                    return form;
-                });
+                    mainFrm = UiThread.Run(() =>
+                    {
+                        MultiBankExplorerMainFrm form = new MultiBankExplorerMainFrm(new string[0]);
+                        form.Handle.ToString();
+                        return form;
+                    });
+                }
+                return mainFrm;
             }
         }
 
@@ -39,12 +49,12 @@ namespace MultiBankExplorer.Tests
             UiThread.Run(() => owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args));
         }
 
-        private static string Entry
+        internal static string Entry
         {
             get { return UiThread.Run(() => Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText); }
         }
 
-        private static TreeView Tree
+        internal static TreeView Tree
         {
             get { return Field<TreeView>(mainFrm, "searchTreeView"); }
         }
@@ -54,7 +64,7 @@ namespace MultiBankExplorer.Tests
             get { return Field<mBEsearchBox.mbeSearchBox>(mainFrm, "mbeSearchBox").TextField; }
         }
 
-        private static void Search(string word)
+        internal static void Search(string word)
         {
             UiThread.Run(() => SearchText.Text = word);
             Call(mainFrm, "pictureBoxSearchButton_Click", null, EventArgs.Empty);

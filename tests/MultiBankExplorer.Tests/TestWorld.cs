@@ -34,10 +34,13 @@ namespace MultiBankExplorer.Tests
             Environment.CurrentDirectory = AppDir;
             WriteBook("EnCs60");
             WriteBook("CsEn61");
-            Directory.CreateDirectory(Path.Combine(AppDir, "ViewerData"));
-            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ViewerData")))
+            foreach (string dir in new[] { "ViewerData", "IllustratedThemes" })
             {
-                File.Copy(file, Path.Combine(AppDir, "ViewerData", Path.GetFileName(file)));
+                Directory.CreateDirectory(Path.Combine(AppDir, dir));
+                foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, dir)))
+                {
+                    File.Copy(file, Path.Combine(AppDir, dir, Path.GetFileName(file)));
+                }
             }
             foreach (string file in new[] { "Books.xml", "Settings.xml" })
             {

@@ -41,6 +41,30 @@ namespace MultiBankExplorer.Tests
             anchor.Invoke(action);
         }
 
+        /// <summary>Starts the action on the UI thread without waiting for it, as a click that opens a modal window.</summary>
+        internal static void Post(Action action)
+        {
+            anchor.BeginInvoke(action);
+        }
+
+        /// <summary>The open window of the type, once it is open.</summary>
+        internal static T OpenForm<T>() where T : Form
+        {
+            T found = null;
+            WaitFor(() =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form is T)
+                    {
+                        found = (T)form;
+                    }
+                }
+                return found != null;
+            });
+            return found;
+        }
+
         /// <summary>Waits until the condition, read on the UI thread, holds.</summary>
         internal static bool WaitFor(Func<bool> condition)
         {

@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using MultiBankExplorer.Data;
+using MultiBankExplorer.Presentation;
+using Xunit;
+
+namespace MultiBankExplorer.Tests
+{
+    /// <summary>
+    /// Clicks inside the shown entry: the main window hands the element under the pointer to AppHtmlParser.
+    /// </summary>
+    public class EntryClickTests
+    {
+        private readonly MultiBankExplorerMainFrm mainFrm;
+
+        public EntryClickTests()
+        {
+            TestWorld.Init();
+            mainFrm = MainWindowTests.MainFrm;
+        }
+
+        private void Click(string tag, string text)
+        {
+            UiThread.Run(() =>
+            {
+                foreach (HtmlElement element in MainWindowTests.Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").Document.GetElementsByTagName(tag))
+                {
+                    if (element.InnerText == text)
+                    {
+                        MbeApp.appHtmlParser.ElementSelectReaction(element);
+                        return;
+                    }
+                }
+                Assert.True(false, "no " + tag + " " + text);
+            });
+        }
+
+        [Fact]
+        public void ClickedWordIsSearched()
+        {
+            MainWindowTests.Search("apple");
+            Click("span", "jablko");
+            Assert.True(UiThread.WaitFor(() => MainWindowTests.Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText.Contains(">jablko<")
+                && MainWindowTests.Tree.Nodes[0].Text == "Czech-English Dictionary"));
+        }
+
+        [Fact]
+        public void ClickedTranslationAndPhraseAreMarked()
+        {
+            MainWindowTests.Search("apple");
+            Click("span", "apple pie");
+            Assert.Contains("<SPAN class=F-MARKED", MainWindowTests.Entry);
+            Click("span", "jablko");
+            Assert.True(UiThread.WaitFor(() => MainWindowTests.Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText.Contains(">jablko<")));
+        }
+
+        [Fact]
+        public void IllustratedThemesAreReadFromTheirDefinition()
+        {
+            List<IllustratedTheme> themes = IllustratedTheme.LoadThemes();
+            Assert.Single(themes);
+            Assert.Equal("Fruit", themes[0].Name);
+            Assert.Equal("fruit.xml", themes[0].FileName);
+        }
+    }
+}
