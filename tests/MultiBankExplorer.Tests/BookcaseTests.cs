@@ -5,6 +5,7 @@ using Xunit;
 
 namespace MultiBankExplorer.Tests
 {
+    [Collection("Program")]
     public class BookcaseTests
     {
         public BookcaseTests()

@@ -7,6 +7,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// Next and previous entry through Searcher.FindNext and FindBefore.
     /// </summary>
+    [Collection("Program")]
     public class BrowseTests
     {
         public BrowseTests()

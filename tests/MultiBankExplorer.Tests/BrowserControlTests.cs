@@ -6,6 +6,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// The hidden tree and list drawn as HTML by mBEbrowserControl, read back through the document.
     /// </summary>
+    [Collection("Program")]
     public class BrowserControlTests
     {
         public BrowserControlTests()

@@ -10,6 +10,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// Clicks inside the shown entry: the main window hands the element under the pointer to AppHtmlParser.
     /// </summary>
+    [Collection("Program")]
     public class EntryClickTests
     {
         private readonly MultiBankExplorerMainFrm mainFrm;

@@ -7,6 +7,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// The HTML of an entry made by AppDataFormater with the book's stylesheet.
     /// </summary>
+    [Collection("Program")]
     public class EntryTests
     {
         public EntryTests()

@@ -11,6 +11,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// The main window's jobs, made on the tests' UI thread once and driven through its own handlers.
     /// </summary>
+    [Collection("Program")]
     public class MainWindowTests
     {
         private static MultiBankExplorerMainFrm mainFrm;

@@ -11,6 +11,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// Searches through AppSearcher on the sample books, with a form that receives the results as the main form does.
     /// </summary>
+    [Collection("Program")]
     public class SearchTests : IDisposable
     {
         private readonly Form form = UiThread.Run(() =>

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace MultiBankExplorer.Tests
 {
+    [Collection("Program")]
     public class SettingsTests
     {
         public SettingsTests()

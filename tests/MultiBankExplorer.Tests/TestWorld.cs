@@ -9,6 +9,25 @@ using Xunit;
 namespace MultiBankExplorer.Tests
 {
     /// <summary>
+    /// All test classes share the program's statics: they run in one collection whose fixture lays the
+    /// test world before any of them is made (Mono runs static initializers when it compiles their code).
+    /// </summary>
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramCollection.World>
+    {
+        public class World
+        {
+            public World()
+            {
+                TestWorld.Init();
+            }
+        }
+    }
+}
+
+namespace MultiBankExplorer.Tests
+{
+    /// <summary>
     /// One program folder and one user data folder in a temporary place, shared by all tests:
     /// the program's statics are made once, so the folders are laid before the first of them.
     /// </summary>

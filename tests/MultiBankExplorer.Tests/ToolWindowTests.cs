@@ -10,6 +10,7 @@ namespace MultiBankExplorer.Tests
     /// <summary>
     /// The tool windows, opened from the main window and driven through their own handlers.
     /// </summary>
+    [Collection("Program")]
     public class ToolWindowTests
     {
         private readonly MultiBankExplorerMainFrm mainFrm;
@@ -57,8 +58,13 @@ namespace MultiBankExplorer.Tests
         /// <summary>Clicks a button that opens a dialog, fills the dialog's fields and presses OK.</summary>
         private static void Dialog<T>(Form window, string clickHandler, params string[] fields) where T : ToolDialog
         {
-            UiThread.Post(() => window.GetType().GetMethod(clickHandler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(window, new object[] { null, EventArgs.Empty }));
+            bool done = false;
+            UiThread.Post(() =>
+            {
+                window.GetType().GetMethod(clickHandler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(window, new object[] { null, EventArgs.Empty });
+                done = true;
+            });
             T dialog = UiThread.OpenForm<T>();
             UiThread.Run(() =>
             {
@@ -72,7 +78,7 @@ namespace MultiBankExplorer.Tests
                 }
                 ((Button)dialog.AcceptButton).PerformClick();
             });
-            Assert.True(UiThread.WaitFor(() => !dialog.Visible));
+            Assert.True(UiThread.WaitFor(() => done));
         }
 
         [Fact]
