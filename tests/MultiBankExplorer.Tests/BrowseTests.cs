@@ -15,25 +15,19 @@ namespace MultiBankExplorer.Tests
             TestWorld.Init();
         }
 
-        private static Keyword Find(string word)
-        {
-            Assert.True(UiThread.Run(() => MbeApp.appSearcher.FindAnyInCurrentBook(TestWorld.BookOf("EnCs60"), word)));
-            return MbeApp.appSearcher.CurrentKeyword;
-        }
-
         [Fact]
         public void NextAndPreviousEntryCrossTheIndexBlocks()
         {
             // twelve index entries a block: "egg" ends the first block, "eye" starts the second
-            Keyword egg = Find("egg");
+            Keyword egg = TestWorld.Find("egg");
             MbeApp.appSearcher.FindNext();
             Assert.Equal("eye", MbeApp.appSearcher.CurrentKeyword.Title);
-            Assert.Equal(Find("eye").IndexPos, MbeApp.appSearcher.CurrentKeyword.IndexPos);
+            Assert.Equal(TestWorld.Find("eye").IndexPos, MbeApp.appSearcher.CurrentKeyword.IndexPos);
             MbeApp.appSearcher.FindBefore();
             Assert.Equal("egg", MbeApp.appSearcher.CurrentKeyword.Title);
             Assert.Equal(egg.IndexPos, MbeApp.appSearcher.CurrentKeyword.IndexPos);
 
-            Find("bank");
+            TestWorld.Find("bank");
             MbeApp.appSearcher.FindNext();
             Assert.Equal("book", MbeApp.appSearcher.CurrentKeyword.Title);
             MbeApp.appSearcher.FindBefore();

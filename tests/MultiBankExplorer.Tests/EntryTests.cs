@@ -15,16 +15,10 @@ namespace MultiBankExplorer.Tests
             TestWorld.Init();
         }
 
-        private static Keyword Find(string word)
-        {
-            Assert.True(UiThread.Run(() => MbeApp.appSearcher.FindAnyInCurrentBook(TestWorld.BookOf("EnCs60"), word)));
-            return MbeApp.appSearcher.CurrentKeyword;
-        }
-
         [Fact]
         public void EntryShowsHeadwordSearchableWordsAndBlocks()
         {
-            string html = AppDataFormater.DataToXml(Find("apple"), null, null);
+            string html = AppDataFormater.DataToXml(TestWorld.Find("apple"), null, null);
             Assert.Contains(">apple</div>", html);
             Assert.Contains("<span class=\"SEARCHED\">jablko</span>", html);
             Assert.Contains("<span class=\"P-BLOCK\" style=\"font-size:100%; color:#ff8000;\">jablko</span>", html);
@@ -35,7 +29,7 @@ namespace MultiBankExplorer.Tests
         [Fact]
         public void MarkedPhraseTranslationAndAmendment()
         {
-            Keyword apple = Find("apple");
+            Keyword apple = TestWorld.Find("apple");
             Assert.Contains("<span class=\"F-MARKED\"", AppDataFormater.DataToXml(apple, "F", "apple pie"));
             Assert.Contains("<span class=\"P-MARKED\"", AppDataFormater.DataToXml(apple, "P", "jablko (2)"));
             string html = AppDataFormater.DataToXml(apple, "TI", "apple of discord");

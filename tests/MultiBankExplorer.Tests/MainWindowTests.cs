@@ -97,6 +97,19 @@ namespace MultiBankExplorer.Tests
         }
 
         [Fact]
+        public void WordGivenOnTheCommandLineIsSearchedWhenTheWindowLoads()
+        {
+            MultiBankExplorerMainFrm started = UiThread.Run(() =>
+            {
+                MultiBankExplorerMainFrm form = new MultiBankExplorerMainFrm(new[] { "egg" });
+                form.Handle.ToString();
+                return form;
+            });
+            Call(started, "multiBankExplorerMainFrm_Load", null, EventArgs.Empty);
+            Assert.True(UiThread.WaitFor(() => Field<WebBrowser>(started, "dataDisplayWebBrowser").DocumentText.Contains(">vejce<")));
+        }
+
+        [Fact]
         public void SearchBoxSearchesOnEnterAndIgnoresABlankText()
         {
             UiThread.Run(() => SearchText.Text = "apple");

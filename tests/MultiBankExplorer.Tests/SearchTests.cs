@@ -148,9 +148,9 @@ namespace MultiBankExplorer.Tests
         [Fact]
         public void UserDictionaryKeywordIsFoundAndShown()
         {
-            Book book = MbeApp.userDictionaries.CreateDictionary("Search", "en");
-            UserDict dictionary = (UserDict)MbeApp.userDictionaries.Dictionaries[MbeApp.userDictionaries.Dictionaries.Count - 1];
-            dictionary.AddKeyword("gooseberry", "angrešt");
+            Book book = new Book();
+            book.FileName = MbeSettings.UserDictionariesDir + "Sample.mbu";
+            File.Copy(Path.Combine(TestWorld.SourceDir, "Sample.mbu"), book.FileName, true);
             MbeApp.bookcase.ActiveBooks.Add(book);
             try
             {

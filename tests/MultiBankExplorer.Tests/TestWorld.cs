@@ -41,7 +41,8 @@ namespace MultiBankExplorer.Tests
             // set before any method that names the program's statics is compiled: Mono runs their initializers then
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
-            AppDomain.CurrentDomain.DomainUnload += (sender, e) => Directory.Delete(Root, true);
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => RemoveRoot();
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => RemoveRoot();
             Prepare();
         }
 
@@ -72,6 +73,14 @@ namespace MultiBankExplorer.Tests
         private static void StartProgramParts()
         {
             MbeApp.settings.ToString();
+        }
+
+        private static void RemoveRoot()
+        {
+            if (Directory.Exists(Root))
+            {
+                Directory.Delete(Root, true);
+            }
         }
 
         /// <summary>Lays the folders (once) and makes the program folder the current one.</summary>
@@ -110,6 +119,13 @@ namespace MultiBankExplorer.Tests
                 }
             }
             return null;
+        }
+
+        /// <summary>Finds the word in the English-Czech book as the themes window does; the keyword becomes the current one.</summary>
+        internal static Keyword Find(string word)
+        {
+            Assert.True(UiThread.Run(() => MbeApp.appSearcher.FindAnyInCurrentBook(BookOf("EnCs60"), word)));
+            return MbeApp.appSearcher.CurrentKeyword;
         }
 
         /// <summary>A new instance of a singleton of the program, as its private constructor makes it.</summary>
