@@ -28,7 +28,7 @@ namespace MultiBankExplorer.Logic
         /// Writes the named multimedia of the book into the temporary folder.
         /// </summary>
         /// <param name="fileName">Name of the sound or picture</param>
-        /// <param name="type">VID pronunciation, A sound, V video; I or TOP picture</param>
+        /// <param name="type">VID pronunciation; I or TOP picture</param>
         /// <param name="bookFileName">File of the book</param>
         /// <returns>Path of the written file, or null when the book has no such multimedia</returns>
         internal string CreateAndLoadMultimediaFile(string fileName, string type, string bookFileName)
@@ -41,16 +41,6 @@ namespace MultiBankExplorer.Logic
                     MbeApp.settings.LoadPronounciationPath(bookFileName);
                     dir = MbeApp.settings.PronounciationDir;
                     extension = MbeSettings.MbpFileExtension;
-                    break;
-                case "A":
-                    MbeApp.settings.LoadAudiosPath(bookFileName);
-                    dir = MbeApp.settings.AudiosDir;
-                    extension = MbeSettings.MbaFileExtension;
-                    break;
-                case "V":
-                    MbeApp.settings.LoadVideosPath(bookFileName);
-                    dir = MbeApp.settings.VideosDir;
-                    extension = MbeSettings.MbvFileExtension;
                     break;
                 default:
                     MbeApp.settings.LoadImagesPath(bookFileName);
