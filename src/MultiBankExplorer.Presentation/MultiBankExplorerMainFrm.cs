@@ -522,6 +522,13 @@ namespace MultiBankExplorer.Presentation
                 themeNode.Name = activeBook.FileName;
                 themeNode.Text = activeBook.Name;
                 themeNode.ImageIndex = 0;
+                foreach (IllustratedTheme illustratedTheme in illustratedThemes)
+                {
+                    if (Path.GetFileName(activeBook.FileName) == illustratedTheme.BookFileName)
+                    {
+                        themeNode.Nodes.Add(illustratedTheme.FileName, illustratedTheme.Name);
+                    }
+                }
                 nodes.Add(themeNode);
             }
             // check available dictionaries format

@@ -297,12 +297,15 @@ namespace Mono.WebKit
                 }
                 else if (n.NodeType == HtmlAgilityPack.HtmlNodeType.Element)
                 {
-                    Element e = new Element { tag = n.Name.ToUpperInvariant(), parent = parent, owner = this };
+                    string tag = n.Name.ToUpperInvariant();
+                    // a browser puts the body into the document element, whatever is still open (<head><head/><body>)
+                    Element into = tag == "BODY" ? root : parent;
+                    Element e = new Element { tag = tag, parent = into, owner = this };
                     foreach (var a in n.Attributes)
                     {
                         e.attributes.Add(new KeyValuePair<string, string>(a.OriginalName, HtmlAgilityPack.HtmlEntity.DeEntitize(a.Value)));
                     }
-                    parent.children.Add(e);
+                    into.children.Add(e);
                     Convert(n.ChildNodes, e);
                 }
             }

@@ -4,7 +4,7 @@
 // (HtmlAgilityPack), keeps a DOM, draws its text in a plain block layout on a
 // child control docked in the browser control, hit-tests the pointer and raises
 // the document's MouseDown, MouseUp, Click and MouseMove. No scripts, no CSS
-// beyond bold text and span backgrounds, images drawn as boxes.
+// beyond bold text and span backgrounds; an image is drawn from its file, or as a box.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -343,7 +343,15 @@ namespace Mono.WebKit
             {
                 if (box.Item3 == null)
                 {
-                    if (box.Item2.tag == "IMG")
+                    string src = box.Item2.GetAttribute("src");
+                    if (box.Item2.tag == "IMG" && System.IO.File.Exists(src))
+                    {
+                        using (Image image = System.Drawing.Image.FromFile(src))
+                        {
+                            e.Graphics.DrawImage(image, box.Item1);
+                        }
+                    }
+                    else if (box.Item2.tag == "IMG")
                     {
                         e.Graphics.DrawRectangle(Pens.Gray, box.Item1.X, box.Item1.Y, box.Item1.Width - 1, box.Item1.Height - 1);
                     }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using MultiBankExplorer.Data;
@@ -54,15 +53,6 @@ namespace MultiBankExplorer.Tests
             Assert.Contains("<SPAN class=F-MARKED", MainWindowTests.Entry);
             Click("span", "jablko");
             Assert.True(UiThread.WaitFor(() => MainWindowTests.Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText.Contains(">jablko<")));
-        }
-
-        [Fact]
-        public void IllustratedThemesAreReadFromTheirDefinition()
-        {
-            List<IllustratedTheme> themes = IllustratedTheme.LoadThemes();
-            Assert.Single(themes);
-            Assert.Equal("Fruit", themes[0].Name);
-            Assert.Equal("fruit.xml", themes[0].FileName);
         }
     }
 }

@@ -74,11 +74,11 @@ namespace MultiBankExplorer.Tests
         }
 
         /// <summary>Clicks the icon or text of a node of the HTML tree: ElementHTML is set on mouse down, then the click runs.</summary>
-        private static void ClickTreeNode(string fullPath)
+        private static void ClickTreeNode(MultiBankExplorerMainFrm form, string fullPath)
         {
-            mBEbrowser.mBEbrowserControl tree = Field<mBEbrowser.mBEbrowserControl>(mainFrm, "mBETree");
+            mBEbrowser.mBEbrowserControl tree = Field<mBEbrowser.mBEbrowserControl>(form, "mBETree");
             UiThread.Run(() => tree.ElementHTML = tree.webBrowser.Document.GetElementById(fullPath).GetElementsByTagName("span")[0]);
-            Call(mainFrm, "htmlBrowserDoc_Click", null, null);
+            Call(form, "htmlBrowserDoc_Click", null, null);
         }
 
         private static void Key(Keys keys)
@@ -94,6 +94,24 @@ namespace MultiBankExplorer.Tests
             Assert.True(UiThread.Run(() => tree.webBrowser.Document.GetElementById("English-Czech Dictionary") != null
                 && tree.webBrowser.Document.GetElementById("Czech-English Dictionary") != null));
             Assert.Contains("A sample book of a few dozen entries", UiThread.Run(() => Field<WebBrowser>(started, "dataDisplayWebBrowser").DocumentText));
+        }
+
+        [Fact]
+        public void IllustratedThemeUnderItsBookShowsAnImageMapWhoseAreaPlaysTheSound()
+        {
+            MultiBankExplorerMainFrm started = UiThread.Run(() => new MultiBankExplorerMainFrm(new string[0]));
+            TreeView tree = Field<TreeView>(started, "searchTreeView");
+            Assert.Equal("Fruit", UiThread.Run(() => tree.Nodes[0].Nodes["fruit.xml"].Text));
+            Assert.Equal(0, UiThread.Run(() => tree.Nodes[1].Nodes.Count));
+
+            ClickTreeNode(started, "English-Czech Dictionary");
+            ClickTreeNode(started, "English-Czech Dictionary\\Fruit");
+            WebBrowser entry = Field<WebBrowser>(started, "dataDisplayWebBrowser");
+            Assert.Contains("coords=\"40,20,120,100\"", UiThread.Run(() => entry.DocumentText));
+
+            File.Delete(MbeSettings.TemporaryDir + "apple.wav");
+            UiThread.Run(() => MbeApp.appHtmlParser.ElementSelectReaction(entry.Document.GetElementsByTagName("area")[0]));
+            Assert.True(File.Exists(MbeSettings.TemporaryDir + "apple.wav"));
         }
 
         [Fact]
@@ -127,11 +145,11 @@ namespace MultiBankExplorer.Tests
         public void ClickInTheTreeOpensAFolderAndShowsAResult()
         {
             Search("apple");
-            ClickTreeNode("English-Czech Dictionary\\Phrases");
+            ClickTreeNode(mainFrm, "English-Czech Dictionary\\Phrases");
             Assert.True(UiThread.Run(() => Tree.Nodes[0].Nodes[1].IsExpanded));
-            ClickTreeNode("English-Czech Dictionary\\Phrases\\apple pie");
+            ClickTreeNode(mainFrm, "English-Czech Dictionary\\Phrases\\apple pie");
             Assert.Contains("<SPAN class=F-MARKED", Entry);
-            ClickTreeNode("English-Czech Dictionary\\Phrases");
+            ClickTreeNode(mainFrm, "English-Czech Dictionary\\Phrases");
             Assert.False(UiThread.Run(() => Tree.Nodes[0].Nodes[1].IsExpanded));
         }
 

@@ -89,11 +89,18 @@ namespace MultiBankExplorer.Tests
             Environment.CurrentDirectory = AppDir;
         }
 
-        /// <summary>Writes a sample book of stubs/BookWriter into Dictionaries/.</summary>
+        /// <summary>
+        /// Writes a sample book of stubs/BookWriter into Dictionaries/ as the build does, with the writer run
+        /// from the program folder: it becomes the entry assembly, whose folder the program takes multimedia from.
+        /// </summary>
         internal static void WriteBook(string name)
         {
-            string source = Path.Combine(SourceDir, name + ".txt");
-            BookWriter.Program.Write(File.ReadAllLines(source), Path.Combine(AppDir, "Dictionaries", name + ".mbb"), SourceDir);
+            string writer = Path.Combine(AppDir, "BookWriter.exe");
+            if (!File.Exists(writer))
+            {
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BookWriter.exe"), writer);
+            }
+            AppDomain.CurrentDomain.ExecuteAssembly(writer, new[] { Path.Combine(SourceDir, name + ".txt"), Path.Combine(AppDir, "Dictionaries", name + ".mbb") });
         }
 
         internal static string SourceDir

@@ -5,12 +5,13 @@ using System.Xml;
 namespace MultiBankExplorer.Data
 {
     /// <summary>
-    /// A theme drawn as an image map: its name and the file (in IllustratedThemes/) of its image and areas.
+    /// A theme drawn as an image map: its name, the file (in IllustratedThemes/) of its image and areas, and its book.
     /// </summary>
     internal class IllustratedTheme
     {
         private string name;
         private string fileName;
+        private string bookFileName;
 
         internal string Name
         {
@@ -23,7 +24,15 @@ namespace MultiBankExplorer.Data
         }
 
         /// <summary>
-        /// Loads the themes listed in the illustrated themes definition: theme elements with a name and a file.
+        /// File name of the book the theme belongs to and whose multimedia its areas play.
+        /// </summary>
+        internal string BookFileName
+        {
+            get { return this.bookFileName; }
+        }
+
+        /// <summary>
+        /// Loads the themes listed in the illustrated themes definition: theme elements with a name, a file and a book.
         /// </summary>
         /// <returns>The themes, none when the definition is missing</returns>
         internal static List<IllustratedTheme> LoadThemes()
@@ -39,6 +48,7 @@ namespace MultiBankExplorer.Data
                     IllustratedTheme theme = new IllustratedTheme();
                     theme.name = node.Attributes["name"].Value;
                     theme.fileName = node.Attributes["file"].Value;
+                    theme.bookFileName = node.Attributes["book"].Value;
                     themes.Add(theme);
                 }
             }
