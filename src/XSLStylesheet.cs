@@ -1528,7 +1528,7 @@ namespace MultiBankExplorer.Data
 
         private string explorerHPackageStyle = "margin-bottom:15px;";
 
-        private string explorerHInnerStyle = "font-size:18pt;margin-left:2px;padding:0.3em;color:white;";
+        private string explorerHInnerStyle = "font-size:18pt;margin-left:2px;padding:0.3em;color:white;background:#00004d;";
         private Color explorerHInnerFontColor = new Color();
         private Color explorerHInnerBgColor = new Color();
 

@@ -309,6 +309,7 @@ namespace MultiBankExplorer.Presentation
             Font font = new Font(this.searchTreeView.Font.FontFamily, MbeApp.settings.TreeFntSize);
             this.searchTreeView.Font = font;
             this.searchTreeView.Refresh();
+            mBETree.treeUpdate(this.searchTreeView, MbeSettings.TreeViewHeight);
             // hide the searchTreeView
             this.searchTreeView.Hide();
             // get the initial size of the mainformPanel
@@ -1097,6 +1098,7 @@ namespace MultiBankExplorer.Presentation
             Font font = new Font(this.searchTreeView.Font.FontFamily, MbeApp.settings.TreeFntSize);
             this.searchTreeView.Font = font;
             this.searchTreeView.Refresh();
+            mBETree.treeUpdate(this.searchTreeView, MbeSettings.TreeViewHeight);
         }
 
         private void multiBankExplorerMainFrm_KeyPress(Object sender, KeyPressEventArgs e)

@@ -158,12 +158,12 @@ namespace mBEbrowser
         }
 
         /// <summary>
-        /// Draws the visible nodes of the tree, indented by level; the element four levels above
-        /// a node's icon and text carries the node's full path as its id.
+        /// Draws the visible nodes of the tree in the tree's font size, indented by level; the element four
+        /// levels above a node's icon and text carries the node's full path as its id.
         /// </summary>
         internal void treeUpdate(TreeView treeView, int height)
         {
-            StringBuilder html = new StringBuilder(Page());
+            StringBuilder html = new StringBuilder(Page(treeView.Font.SizeInPoints));
             AppendNodes(html, treeView.Nodes, treeView.SelectedNode);
             this.webBrowser.DocumentText = html.Append("</body></html>").ToString();
         }
@@ -192,7 +192,7 @@ namespace mBEbrowser
         /// </summary>
         internal void listBoxUpdate(ListBox listBox, int height)
         {
-            StringBuilder html = new StringBuilder(Page());
+            StringBuilder html = new StringBuilder(Page(9));
             for (int i = 0; i < listBox.Items.Count; i++)
             {
                 html.Append("<div id=\"").Append(i).Append("\">");
@@ -207,10 +207,11 @@ namespace mBEbrowser
             this.webBrowser.DocumentText = html.Append("</body></html>").ToString();
         }
 
-        private static string Page()
+        private static string Page(float fontSize)
         {
             return "<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=UTF-8\"></head>"
-                + "<body style=\"margin:4px;background:transparent;font-family:sans-serif;font-size:9pt;\">";
+                + "<body style=\"margin:4px;background:transparent;font-family:sans-serif;font-size:"
+                + fontSize.ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt;\">";
         }
 
         private string IconPath(string name)

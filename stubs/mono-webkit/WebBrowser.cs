@@ -4,7 +4,8 @@
 // (HtmlAgilityPack), keeps a DOM, draws its text in a plain block layout on a
 // child control docked in the browser control, hit-tests the pointer and raises
 // the document's MouseDown, MouseUp, Click and MouseMove. No scripts, no CSS
-// beyond bold text and span backgrounds; an image is drawn from its file, or as a box.
+// beyond bold text, the inline styles font-size (pt), font-family, color and
+// background, and left margins; an image is drawn from its file, or as a box.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -147,6 +148,9 @@ namespace Mono.WebKit
         private readonly WebBrowser browser;
         private readonly VScrollBar scrollBar = new VScrollBar();
         private readonly List<Tuple<Rectangle, Element, string>> boxes = new List<Tuple<Rectangle, Element, string>>();
+        private readonly List<Tuple<Rectangle, Color>> fills = new List<Tuple<Rectangle, Color>>();
+        private readonly Dictionary<Element, Font> fonts = new Dictionary<Element, Font>();
+        private Color page = Color.White;
         private Document document;
         private int x, y, lineHeight, indent, contentHeight, scroll;
 
@@ -167,6 +171,13 @@ namespace Mono.WebKit
         {
             this.document = document;
             boxes.Clear();
+            fills.Clear();
+            foreach (Font font in fonts.Values)
+            {
+                font.Dispose();
+            }
+            fonts.Clear();
+            page = ColorOf(StyleOf((Element)document.Body, "background(?:-color)?", "[^;]+")) ?? Color.White;
             x = Margin;
             y = Margin;
             indent = 0;
@@ -190,6 +201,7 @@ namespace Mono.WebKit
             {
                 y += lineHeight;
                 x = Margin + indent;
+                lineHeight = Font.Height;
             }
         }
 
@@ -204,6 +216,61 @@ namespace Mono.WebKit
                 }
             }
             return false;
+        }
+
+        /// <summary>The value of a style property written on the element itself, or null.</summary>
+        static string StyleOf(Element e, string property, string pattern)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(e.GetAttribute("style") ?? string.Empty, @"(?:^|[;\s])" + property + @"\s*:\s*(" + pattern + ")");
+            return m.Success ? m.Groups[1].Value.Trim() : null;
+        }
+
+        /// <summary>The value of a style property of the element or, as CSS inherits it, of its nearest ancestor that has one.</summary>
+        static string Inherited(Element e, string property, string pattern)
+        {
+            for (; e != null; e = e.parent)
+            {
+                string value = StyleOf(e, property, pattern);
+                if (value != null)
+                {
+                    return value;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>An opaque colour of a style value (#rrggbb or a name), or null for none, transparent and the like.</summary>
+        static Color? ColorOf(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            try
+            {
+                Color color = ColorTranslator.FromHtml(value.Split(' ')[0]);
+                return color.A == 255 ? color : (Color?)null;
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>The font of an element's text: its font-size in pt and font-family, or its ancestors'.</summary>
+        Font FontOf(Element element)
+        {
+            Font font;
+            if (!fonts.TryGetValue(element, out font))
+            {
+                string size = Inherited(element, "font-size", @"[\d.]+(?=pt)");
+                string family = Inherited(element, "font-family", "[^;,]+");
+                font = new Font(family == null ? Font.FontFamily.Name : family.Trim('\'', '"'),
+                    size == null ? Font.SizeInPoints : float.Parse(size, System.Globalization.CultureInfo.InvariantCulture),
+                    IsBold(element) ? FontStyle.Bold : FontStyle.Regular);
+                fonts[element] = font;
+            }
+            return font;
         }
 
         void Flow(Graphics g, Element element)
@@ -227,10 +294,17 @@ namespace Mono.WebKit
                 }
                 x = Margin + indent;
             }
+            int fill = fills.Count, top = y, left = x;
+            Color? background = block && element.tag != "BODY" ? ColorOf(StyleOf(element, "background(?:-color)?", "[^;]+")) : null;
+            if (background.HasValue)
+            {
+                fills.Add(null);
+            }
             if (element.tag == "BR")
             {
                 y += lineHeight;
                 x = Margin + indent;
+                lineHeight = Font.Height;
             }
             else if (element.tag == "IMG")
             {
@@ -252,6 +326,10 @@ namespace Mono.WebKit
                 indent = oldIndent;
                 NewLine();
                 x = Margin + indent;
+            }
+            if (background.HasValue)
+            {
+                fills[fill] = Tuple.Create(new Rectangle(left, top, Width - Margin - scrollBar.Width - left, y - top), background.Value);
             }
         }
 
@@ -281,7 +359,7 @@ namespace Mono.WebKit
 
         void Words(Graphics g, Text text, Element element)
         {
-            Font font = IsBold(element) ? new Font(Font, FontStyle.Bold) : Font;
+            Font font = FontOf(element);
             foreach (string word in System.Text.RegularExpressions.Regex.Split(text.text, @"(?<=\s)"))
             {
                 if (word.Length == 0)
@@ -305,6 +383,7 @@ namespace Mono.WebKit
                     x = Margin + indent;
                     lineHeight = Font.Height;
                 }
+                lineHeight = Math.Max(lineHeight, font.Height);
                 boxes.Add(Tuple.Create(new Rectangle(x, y, w, font.Height), element, shown));
                 x += w;
             }
@@ -338,7 +417,15 @@ namespace Mono.WebKit
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            e.Graphics.Clear(page);
             e.Graphics.TranslateTransform(0, -scroll);
+            foreach (var fill in fills)
+            {
+                using (Brush brush = new SolidBrush(fill.Item2))
+                {
+                    e.Graphics.FillRectangle(brush, fill.Item1);
+                }
+            }
             foreach (var box in boxes)
             {
                 if (box.Item3 == null)
@@ -365,8 +452,8 @@ namespace Mono.WebKit
                         e.Graphics.FillRectangle(brush, box.Item1);
                     }
                 }
-                Font font = IsBold(box.Item2) ? new Font(Font, FontStyle.Bold) : Font;
-                TextRenderer.DrawText(e.Graphics, box.Item3, font, box.Item1.Location, Color.Black, TextFormatFlags.NoPadding);
+                Color color = ColorOf(Inherited(box.Item2, "color", "#[0-9a-fA-F]{6}|[a-zA-Z]+")) ?? Color.Black;
+                TextRenderer.DrawText(e.Graphics, box.Item3, FontOf(box.Item2), box.Item1.Location, color, TextFormatFlags.NoPadding);
             }
         }
 

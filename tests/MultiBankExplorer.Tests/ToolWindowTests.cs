@@ -168,5 +168,18 @@ namespace MultiBankExplorer.Tests
             MainWindowTests.Call(window, "SettingsToolWindow_KeyPress", null, new KeyPressEventArgs((char)27));
             Assert.True(UiThread.Run(() => window.IsDisposed));
         }
+
+        [Fact]
+        public void TreeFontSizeSetInTheSettingsRedrawsTheTree()
+        {
+            SettingsToolWindow window = Open<SettingsToolWindow>("applicationSettingsToolStripMenuItem_Click");
+            mBEbrowser.mBEbrowserControl tree = MainWindowTests.Field<mBEbrowser.mBEbrowserControl>(mainFrm, "mBETree");
+            NumericUpDown treeFontSize = MainWindowTests.Field<NumericUpDown>(window, "settingsLayoutExplorerTreeFntSizeNumericUpDown");
+            decimal size = UiThread.Run(() => treeFontSize.Value);
+            UiThread.Run(() => treeFontSize.Value = 13);
+            Assert.Contains("font-size:13pt;", UiThread.Run(() => tree.webBrowser.DocumentText));
+            UiThread.Run(() => treeFontSize.Value = size);
+            UiThread.Run(() => window.Close());
+        }
     }
 }
