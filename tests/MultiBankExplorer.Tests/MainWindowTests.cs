@@ -220,6 +220,39 @@ namespace MultiBankExplorer.Tests
         }
 
         [Fact]
+        public void CzechChosenAsTheLanguageGivesCzechMenusAndTreeFolders()
+        {
+            try
+            {
+                StartInLanguage("cs");
+                MultiBankExplorerMainFrm started = UiThread.Run(() =>
+                {
+                    MultiBankExplorerMainFrm form = new MultiBankExplorerMainFrm(new string[0]);
+                    form.Handle.ToString();
+                    return form;
+                });
+                Assert.Equal("&Soubor", UiThread.Run(() => Field<ToolStripMenuItem>(started, "fileToolStripMenuItem").Text));
+                UiThread.Run(() => Field<mBEsearchBox.mbeSearchBox>(started, "mbeSearchBox").TextField.Text = "apple");
+                Call(started, "pictureBoxSearchButton_Click", null, EventArgs.Empty);
+                TreeView tree = Field<TreeView>(started, "searchTreeView");
+                Assert.True(UiThread.WaitFor(() => tree.Nodes.Find("Primary", true).Length > 0));
+                Assert.Equal("Hesla", UiThread.Run(() => tree.Nodes.Find("Primary", true)[0].Text));
+            }
+            finally
+            {
+                StartInLanguage("en");
+            }
+        }
+
+        /// <summary>Saves the language as the language menu does, and makes the settings anew as the restarted program does.</summary>
+        private static void StartInLanguage(string language)
+        {
+            MbeApp.settings.SelectedLanguage = language;
+            MbeApp.settings.SaveSettings();
+            UiThread.Run(() => TestWorld.NewInstance<MbeSettings>());
+        }
+
+        [Fact]
         public void ExitWritesTheBookcaseAndTheSettings()
         {
             File.Delete(MbeSettings.SettingsDir + MbeSettings.BooksFile);

@@ -182,6 +182,8 @@ namespace MultiBankExplorer.Data
             {
                 Thread.CurrentThread.CurrentUICulture =
                     new CultureInfo(SelectedLanguage);
+                // threads that Mono starts for asynchronous delegates (the search) take no culture along
+                CultureInfo.DefaultThreadCurrentUICulture = Thread.CurrentThread.CurrentUICulture;
             }
         }
 
