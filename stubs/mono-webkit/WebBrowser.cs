@@ -177,7 +177,7 @@ namespace Mono.WebKit
                 font.Dispose();
             }
             fonts.Clear();
-            page = ColorOf(StyleOf((Element)document.Body, "background(?:-color)?", "[^;]+")) ?? Color.White;
+            page = BackgroundOf((Element)document.Body) ?? Color.White;
             x = Margin;
             y = Margin;
             indent = 0;
@@ -257,6 +257,12 @@ namespace Mono.WebKit
             }
         }
 
+        /// <summary>The background colour written on the element itself, or null.</summary>
+        static Color? BackgroundOf(Element e)
+        {
+            return ColorOf(StyleOf(e, "background(?:-color)?", "[^;]+"));
+        }
+
         /// <summary>The font of an element's text: its font-size in pt and font-family, or its ancestors'.</summary>
         Font FontOf(Element element)
         {
@@ -295,7 +301,7 @@ namespace Mono.WebKit
                 x = Margin + indent;
             }
             int fill = fills.Count, top = y, left = x;
-            Color? background = block && element.tag != "BODY" ? ColorOf(StyleOf(element, "background(?:-color)?", "[^;]+")) : null;
+            Color? background = block && element.tag != "BODY" ? BackgroundOf(element) : null;
             if (background.HasValue)
             {
                 fills.Add(null);
@@ -406,10 +412,10 @@ namespace Mono.WebKit
         {
             for (; e != null && e.tag == "SPAN"; e = e.parent)
             {
-                var m = System.Text.RegularExpressions.Regex.Match(e.GetAttribute("style") ?? string.Empty, @"background(-color)?:\s*#([0-9a-fA-F]{6})");
-                if (m.Success)
+                Color? background = BackgroundOf(e);
+                if (background.HasValue)
                 {
-                    return Color.FromArgb(Convert.ToInt32(m.Groups[2].Value, 16) | unchecked((int)0xFF000000));
+                    return background;
                 }
             }
             return null;
@@ -430,10 +436,9 @@ namespace Mono.WebKit
             {
                 if (box.Item3 == null)
                 {
-                    string src = box.Item2.GetAttribute("src");
-                    if (box.Item2.tag == "IMG" && System.IO.File.Exists(src))
+                    if (box.Item2.tag == "IMG" && System.IO.File.Exists(box.Item2.GetAttribute("src")))
                     {
-                        using (Image image = System.Drawing.Image.FromFile(src))
+                        using (Image image = System.Drawing.Image.FromFile(box.Item2.GetAttribute("src")))
                         {
                             e.Graphics.DrawImage(image, box.Item1);
                         }
