@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using MultiBankExplorer.Data;
+using MultiBankExplorer.Logic;
 using MultiBankExplorer.Presentation;
 using Xunit;
 
@@ -43,6 +44,22 @@ namespace MultiBankExplorer.Tests
             Click("span", "jablko");
             Assert.True(UiThread.WaitFor(() => MainWindowTests.Field<WebBrowser>(mainFrm, "dataDisplayWebBrowser").DocumentText.Contains(">jablko<")
                 && MainWindowTests.Tree.Nodes[0].Text == "Czech-English Dictionary"));
+        }
+
+        [Fact]
+        public void PronunciationNamedWithFoldersIsWrittenInsideTheTemporaryFolder()
+        {
+            using (BinaryWriter writer = new BinaryWriter(File.Create(Path.Combine(TestWorld.AppDir, "Dictionaries", "Folders99.mbp"))))
+            {
+                byte[] name = System.Text.Encoding.UTF8.GetBytes("../outside.wav");
+                writer.Write((byte)name.Length);
+                writer.Write(name);
+                writer.Write(4L);
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("RIFF"));
+            }
+            UiThread.Run(() => AppHtmlParser.PronunciationPlay("<IMG id=VID file=\"../outside.wav\" book=\"Folders99.mbb\">"));
+            Assert.False(File.Exists(MbeSettings.TemporaryDir + "../outside.wav"));
+            Assert.True(File.Exists(MbeSettings.TemporaryDir + "outside.wav"));
         }
 
         [Fact]

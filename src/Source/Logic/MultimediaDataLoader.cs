@@ -82,7 +82,7 @@ namespace MultiBankExplorer.Logic
         private static string WriteTemporary(MultimediaStreamStruct multimedia)
         {
             Directory.CreateDirectory(MbeSettings.TemporaryDir);
-            string path = MbeSettings.TemporaryDir + multimedia.MultimediaName;
+            string path = MbeSettings.TemporaryDir + Path.GetFileName(multimedia.MultimediaName);
             File.WriteAllBytes(path, multimedia.MultimediaStream.ToArray());
             return path;
         }
@@ -92,7 +92,7 @@ namespace MultiBankExplorer.Logic
         /// </summary>
         internal void PlayAudio(string fileName)
         {
-            player = new SoundPlayer(MbeSettings.TemporaryDir + fileName);
+            player = new SoundPlayer(MbeSettings.TemporaryDir + Path.GetFileName(fileName));
             try
             {
                 player.Play();
