@@ -1,4 +1,7 @@
+using System;
 using System.Collections;
+using System.IO;
+using System.Windows.Forms;
 using MultiBankExplorer.Data;
 using Xunit;
 
@@ -47,6 +50,38 @@ namespace MultiBankExplorer.Tests
                 settings.DisplayPhrasesBlock = true;
                 settings.PlayPronunciationAutomatically = false;
                 settings.SaveSettings();
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
+            }
+        }
+
+        [Fact]
+        public void SettingsFileWithAWordForANumberIsReportedAndTheProgramStarts()
+        {
+            File.WriteAllText(MbeSettings.SettingsDir + MbeSettings.SettingsFile,
+                "<Settings><Themes><AutoPlayInterval>ten</AutoPlayInterval></Themes></Settings>");
+            try
+            {
+                MbeSettings loaded = null;
+                Exception error = null;
+                UiThread.Post(() =>
+                {
+                    try
+                    {
+                        loaded = TestWorld.NewInstance<MbeSettings>();
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                });
+                Assert.True(UiThread.Answer(DialogResult.OK), "no message box; " + error);
+                Assert.True(UiThread.WaitFor(() => loaded != null));
+                Assert.Equal(10, loaded.AutoPlayInterval);
+            }
+            finally
+            {
+                MbeApp.settings.SaveSettings();
+                UiThread.Run(() => TestWorld.NewInstance<MbeSettings>());
                 System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
             }
         }

@@ -65,6 +65,28 @@ namespace MultiBankExplorer.Tests
             return found;
         }
 
+        /// <summary>Answers the message box the UI thread shows, once it is open; false when none opens.</summary>
+        internal static bool Answer(DialogResult result)
+        {
+            Form box = null;
+            if (!WaitFor(() =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        box = form;
+                    }
+                }
+                return box != null;
+            }))
+            {
+                return false;
+            }
+            Run(() => box.DialogResult = result);
+            return true;
+        }
+
         /// <summary>Waits until the condition, read on the UI thread, holds.</summary>
         internal static bool WaitFor(Func<bool> condition)
         {

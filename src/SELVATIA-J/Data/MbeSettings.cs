@@ -641,7 +641,7 @@ namespace MultiBankExplorer.Data
                         }
                     }
                 }
-                catch (XmlException exception)
+                catch (Exception exception) when (exception is XmlException || exception is FormatException || exception is OverflowException)
                 {
                     MessageBox.Show(
                         String.Format(CultureInfo.CurrentCulture,
