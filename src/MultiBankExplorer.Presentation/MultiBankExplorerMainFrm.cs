@@ -1691,6 +1691,10 @@ namespace MultiBankExplorer.Presentation
 
         private void hideAllToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            if (MbeApp.appSearcher.CurrentKeyword == null)
+            {
+                return;
+            }
             MbeApp.xslStylesheet.LoadXslStylesheet(
                 MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
             MbeApp.xslStylesheet.ExplorerLeftBlockWidth = 100;
@@ -1729,6 +1733,10 @@ namespace MultiBankExplorer.Presentation
 
         private void showAllToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            if (MbeApp.appSearcher.CurrentKeyword == null)
+            {
+                return;
+            }
             MbeApp.xslStylesheet.LoadXslStylesheet(
                 MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
             MbeApp.xslStylesheet.ExplorerLeftBlockWidth = 68;
@@ -1767,6 +1775,10 @@ namespace MultiBankExplorer.Presentation
 
         private void hideMediaToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            if (MbeApp.appSearcher.CurrentKeyword == null)
+            {
+                return;
+            }
             MbeApp.xslStylesheet.LoadXslStylesheet(
                 MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
             if (MbeApp.xslStylesheet.ExplorerMediaBlockWidth == 0)
@@ -1826,6 +1838,10 @@ namespace MultiBankExplorer.Presentation
 
         private void hideTranslationsToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            if (MbeApp.appSearcher.CurrentKeyword == null)
+            {
+                return;
+            }
             MbeApp.xslStylesheet.LoadXslStylesheet(
                 MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
             if (MbeApp.xslStylesheet.ExplorerTranslationsBlockWidth == 0)
@@ -1885,6 +1901,10 @@ namespace MultiBankExplorer.Presentation
 
         private void hidePhrasesToolStripMenuItem_Click(Object sender, EventArgs e)
         {
+            if (MbeApp.appSearcher.CurrentKeyword == null)
+            {
+                return;
+            }
             MbeApp.xslStylesheet.LoadXslStylesheet(
                 MbeApp.appSearcher.CurrentKeyword.KeywordBook.GetStyleSheetFileName());
             if (MbeApp.xslStylesheet.ExplorerPhrasesBlockWidth == 0)

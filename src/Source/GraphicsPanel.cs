@@ -158,12 +158,20 @@ namespace MultiBankExplorer {
     GraphicsPath gp = new GraphicsPath();
     if(this.roundTopLeftCorner)
     	gp.AddArc(0, 0, EdgeRadius*2, EdgeRadius*2, 180, 90);
+    else
+    	gp.AddLine(0, 0, 0, 0);
     if(this.roundTopRightCorner)
     	gp.AddArc(rect.Width-(edgeRadius*2), 0 , (edgeRadius*2), (edgeRadius*2) , 270 , 90);
+    else
+    	gp.AddLine(rect.Width, 0, rect.Width, 0);
     if(this.roundBottomRightCorner)
     	gp.AddArc(rect.Width - EdgeRadius*2, rect.Height - (edgeRadius*2), EdgeRadius*2, (edgeRadius*2) , 360 , 90);
+    else
+    	gp.AddLine(rect.Width, rect.Height, rect.Width, rect.Height);
     if(this.roundBottomLeftCorner)
     	gp.AddArc(0, rect.Height - (edgeRadius*2), (edgeRadius*2), (edgeRadius*2) , 90 , 90);
+    else
+    	gp.AddLine(0, rect.Height, 0, rect.Height);
     gp.CloseFigure();
 
     LinearGradientBrush lb = new LinearGradientBrush(rect,

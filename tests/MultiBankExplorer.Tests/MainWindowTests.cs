@@ -196,12 +196,37 @@ namespace MultiBankExplorer.Tests
         [Fact]
         public void PanelsHideAndShowThePhrases()
         {
+            // before any dictionary entry is shown there is no book to hide a panel in
+            UiThread.Run(() => MbeApp.appSearcher.CurrentKeyword = null);
+            Call(mainFrm, "hideAllToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.True(MbeApp.settings.DisplayPhrasesBlock);
             Search("egg");
             Call(mainFrm, "hidePhrasesToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Contains("<DIV id=Phrases-Block-Package style=\"width:0%;", Entry);
             Assert.False(MbeApp.settings.DisplayPhrasesBlock);
             Call(mainFrm, "hidePhrasesToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Contains("<DIV id=Phrases-Block-Package style=\"width:100%;", Entry);
+        }
+
+        [Fact]
+        public void PanelWithASquareCornerIsFilledToThatCorner()
+        {
+            System.Drawing.Color corner = UiThread.Run(() =>
+            {
+                GraphicsPanel panel = new GraphicsPanel();
+                panel.Size = new System.Drawing.Size(60, 40);
+                panel.ColorTop = panel.ColorBottom = System.Drawing.Color.Red;
+                panel.EdgeRadius = 10;
+                panel.DrawOutLine = false;
+                panel.RoundTopLeftCorner = false;
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(60, 40))
+                using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(bitmap))
+                {
+                    Call(panel, "OnPaint", new PaintEventArgs(graphics, new System.Drawing.Rectangle(0, 0, 60, 40)));
+                    return bitmap.GetPixel(2, 2);
+                }
+            });
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), corner.ToArgb());
         }
 
         [Fact]
