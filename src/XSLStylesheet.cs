@@ -1398,8 +1398,8 @@ namespace MultiBankExplorer.Data
                 string[] str = Regex.Split(mc[0].ToString(), "[:;]");
                 mc = Regex.Matches(str[1], @"(([0-9]+)([.,]{0,1})([0-9]*))");
                 try {
-                    string strng = mc[0].ToString().Replace('.', ',');
-                    fs = float.Parse(strng, CultureInfo.CurrentCulture);
+                    string strng = mc[0].ToString().Replace(',', '.');
+                    fs = float.Parse(strng, CultureInfo.InvariantCulture);
                 } catch (FormatException) {
                     fs = 12f;
                 }
@@ -1441,7 +1441,7 @@ namespace MultiBankExplorer.Data
             mc = Regex.Matches(styleString, "color:(.[^;]+);");
             if (mc.Count == 1) {
                 string[] str = Regex.Split(mc[0].ToString(), "[:;]");
-                color = Utility.HexToColor(str[1].Remove(0, 1));
+                color = str[1].StartsWith("#", StringComparison.Ordinal) ? Utility.HexToColor(str[1].Remove(0, 1)) : Color.FromName(str[1]);
             } else {
                 color = Color.Black;
             }
@@ -1454,7 +1454,7 @@ namespace MultiBankExplorer.Data
             mc = Regex.Matches(styleString, "background:(.[^;]+);");
             if (mc.Count == 1) {
                 string[] str = Regex.Split(mc[0].ToString(), "[:;]");
-                color = Utility.HexToColor(str[1].Remove(0, 1));
+                color = str[1].StartsWith("#", StringComparison.Ordinal) ? Utility.HexToColor(str[1].Remove(0, 1)) : Color.FromName(str[1]);
             } else {
                 color = Color.Black;
             }
