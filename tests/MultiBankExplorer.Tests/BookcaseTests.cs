@@ -67,5 +67,47 @@ namespace MultiBankExplorer.Tests
                 File.Delete(saved);
             }
         }
+
+        [Fact]
+        public void BooksMovedInAndOutAreRemovedAgainByTheirPlace()
+        {
+            string saved = MbeSettings.SettingsDir + "Books.xml";
+            File.WriteAllText(saved, "<Bookcase><AvailableBooks></AvailableBooks><ActiveBooks>"
+                + "<Book><FilePath>Dictionaries/EnCs60.mbb</FilePath></Book><Book><FilePath>Dictionaries/CsEn61.mbb</FilePath></Book></ActiveBooks></Bookcase>");
+            try
+            {
+                Bookcase bookcase = TestWorld.NewInstance<Bookcase>();
+                Book enCs = (Book)bookcase.ActiveBooks[0];
+                Book csEn = (Book)bookcase.ActiveBooks[1];
+                Book herbs = new Book();
+                herbs.FileName = MbeSettings.UserDictionariesDir + "Herbs.mbu";
+                Book mint = new Book();
+                mint.FileName = MbeSettings.UserDictionariesDir + "Mint.mbu";
+                mint.Priority = 1;
+                bookcase.AvailableBooks.AddRange(new[] { herbs, mint });
+
+                // a user book activated after another goes last, and is taken out from there
+                Move(bookcase, herbs, bookcase.MoveToActiveBooks);
+                Move(bookcase, mint, bookcase.MoveToActiveBooks);
+                Move(bookcase, mint, bookcase.MoveToAvailableBooks);
+                Assert.Equal(new[] { enCs, csEn, herbs }, bookcase.ActiveBooks.ToArray());
+
+                // the books after one taken out are taken out from their new place
+                Move(bookcase, enCs, bookcase.MoveToAvailableBooks);
+                Move(bookcase, herbs, bookcase.MoveToAvailableBooks);
+                Assert.Equal(new[] { csEn }, bookcase.ActiveBooks.ToArray());
+                Assert.Equal(new[] { mint, enCs, herbs }, bookcase.AvailableBooks.ToArray());
+            }
+            finally
+            {
+                File.Delete(saved);
+            }
+        }
+
+        private static void Move(Bookcase bookcase, Book book, System.Action move)
+        {
+            bookcase.SelectedBook = book;
+            move();
+        }
     }
 }

@@ -126,6 +126,45 @@ namespace MultiBankExplorer.Tests
             MainWindowTests.Search("thyme");
             Assert.Equal("User dictionaries", UiThread.Run(() => MainWindowTests.Tree.Nodes[0].Text));
             UiThread.Run(() => window.Close());
+            Delegate keywordsChanged = (Delegate)typeof(UserDict).GetField("UserKeywordsChanged",
+                System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            Assert.DoesNotContain(window, Array.ConvertAll(keywordsChanged == null ? new Delegate[0] : keywordsChanged.GetInvocationList(), handler => handler.Target));
+        }
+
+        [Fact]
+        public void DeletedUserDictionaryLeavesTheOthersMovableInTheBookcase()
+        {
+            UserDictionariesToolWindow window = Open<UserDictionariesToolWindow>("userDictionariesToolStripMenuItem_Click");
+            Dialog<NewUserDictionaryToolWindow>(window, "pictureBoxCreate_Click", "Sage");
+            Dialog<NewUserDictionaryToolWindow>(window, "pictureBoxCreate_Click", "Basil");
+            ClickItem(window, "userDictionariesBrowserTop", "htmlDocTop_Click", UiThread.Run(() => MbeApp.userDictionaries.Dictionaries.Count - 2));
+            Remove(window, "pictureBoxRemove_Click");
+            UiThread.Run(() => window.Close());
+
+            BookcaseToolWindow bookcase = Open<BookcaseToolWindow>("bookcaseToolStripMenuItem_Click");
+            Book basil = UiThread.Run(() => (Book)MbeApp.bookcase.ActiveBooks[MbeApp.bookcase.ActiveBooks.Count - 1]);
+            Assert.Equal("Basil", basil.Name);
+            ClickItem(bookcase, "bookBrowserTop", "htmlDocTop_Click", basil.Priority);
+            MainWindowTests.Call(bookcase, "bookcaseToAvailableBooksBtn_Click", null, EventArgs.Empty);
+            Assert.DoesNotContain(basil, UiThread.Run(() => MbeApp.bookcase.ActiveBooks.ToArray()));
+            ClickItem(bookcase, "bookBrowserBottom", "htmlDocBottom_Click", basil.Priority);
+            MainWindowTests.Call(bookcase, "bookcaseToActiveBooksBtn_Click", null, EventArgs.Empty);
+            Assert.Contains(basil, UiThread.Run(() => MbeApp.bookcase.ActiveBooks.ToArray()));
+            UiThread.Run(() => bookcase.Close());
+        }
+
+        /// <summary>Clicks a button that asks before it removes, and answers yes.</summary>
+        private static void Remove(Form window, string clickHandler)
+        {
+            bool done = false;
+            UiThread.Post(() =>
+            {
+                window.GetType().GetMethod(clickHandler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(window, new object[] { null, EventArgs.Empty });
+                done = true;
+            });
+            Assert.True(UiThread.Answer(DialogResult.Yes));
+            Assert.True(UiThread.WaitFor(() => done));
         }
 
         [Fact]
@@ -136,6 +175,8 @@ namespace MultiBankExplorer.Tests
             int theme = UiThread.Run(() => MbeApp.userThemes.Themes.Count - 1);
             Assert.Equal("Farm", ListItem(window, "themeBrowserTop", theme));
             ClickItem(window, "themeBrowserTop", "htmlDocTop_Click", theme);
+            // playing a theme with no keywords yet waits for them
+            MainWindowTests.Call(window, "themesAutoPlayTimer_Tick", null, EventArgs.Empty);
             MainWindowTests.Search("dog");
             MainWindowTests.Call(window, "themesAddSelectedKeywordBtn_Click", null, EventArgs.Empty);
             MainWindowTests.Search("cat");
@@ -150,6 +191,11 @@ namespace MultiBankExplorer.Tests
             Dialog<RenameThemeToolWindow>(window, "themesRenameBtn_Click", "Animals on the farm");
             Assert.Equal("Animals on the farm", ListItem(window, "themeBrowserTop", theme));
             Assert.True(File.Exists(MbeSettings.ThemesDir + "Animals on the farm.mbt"));
+
+            ClickItem(window, "themeBrowserTop", "htmlDocTop_Click", theme);
+            Remove(window, "themesRemoveBtn_Click");
+            Assert.False(File.Exists(MbeSettings.ThemesDir + "Animals on the farm.mbt"));
+            Assert.Null(ListItem(window, "themeBrowserBottom", 0));
             UiThread.Run(() => window.Close());
         }
 

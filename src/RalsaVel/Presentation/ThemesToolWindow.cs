@@ -816,6 +816,7 @@ namespace MultiBankExplorer.Presentation
                     this.themesMixBtn.Enabled = false;
                     this.themesRemoveKeywordBtn.Enabled = false;
                     this.themeBrowserTop.listBoxUpdate(this.themesThemesListBox, MbeSettings.ThemesListBoxHeight);
+                    this.themeBrowserBottom.listBoxUpdate(this.themesKeywordsListBox, MbeSettings.ThemeKeywordsListBoxHeight);
                     }
                 }
             }
@@ -1076,6 +1077,11 @@ namespace MultiBankExplorer.Presentation
             if (MbeApp.userThemes.SelectedTheme == null)
                 {
                 MessageBox.Show("Pro automatické přehrávání slov musíte nejprve vybrat téma.", "Automaticky přehrávat", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+                }
+
+            if (this.themesKeywordsListBox.Items.Count == 0)
+                {
                 return;
                 }
 

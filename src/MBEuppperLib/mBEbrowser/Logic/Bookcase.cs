@@ -514,6 +514,8 @@ namespace MultiBankExplorer.Logic
                 selectedFile = new FileInfo(this.selectedBook.FileName);
                 this.activeUserBooksCount--;
             }
+
+            this.UpdatePriorities();
         }
 
         /// <summary>
@@ -534,6 +536,24 @@ namespace MultiBankExplorer.Logic
             {
                 // Add book to the normal dictionaries, not to the user dictionaries
                 this.activeBooks.Insert((int)this.selectedBook.Priority, this.selectedBook);
+            }
+
+            this.UpdatePriorities();
+        }
+
+        /// <summary>
+        /// Sets the priority of each active and available book to its index in its list.
+        /// </summary>
+        internal void UpdatePriorities()
+        {
+            for (int i = 0; i < this.activeBooks.Count; i++)
+            {
+                ((Book)this.activeBooks[i]).Priority = (byte)i;
+            }
+
+            for (int i = 0; i < this.availableBooks.Count; i++)
+            {
+                ((Book)this.availableBooks[i]).Priority = (byte)i;
             }
         }
 

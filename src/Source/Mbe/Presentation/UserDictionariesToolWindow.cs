@@ -249,6 +249,7 @@ namespace MultiBankExplorer.Presentation
 
         private void UserDictionariesToolWindow_FormClosing(object sender, FormClosingEventArgs e)
         {
+            MultiBankExplorer.Data.UserDict.UserKeywordsChanged -= new EventHandler(this.KeywordsChanged);
             this.OnUserDictionariesClosing();
         }
 
@@ -407,6 +408,7 @@ namespace MultiBankExplorer.Presentation
                 if (itemToRemove != -1)
                 {
                     MbeApp.bookcase.ActiveBooks.RemoveAt(itemToRemove);								
+                    MbeApp.bookcase.ActiveUserBooksCount--;
                 }
 
                 itemToRemove = -1;
@@ -423,6 +425,8 @@ namespace MultiBankExplorer.Presentation
                 {
                     MbeApp.bookcase.AvailableBooks.RemoveAt(itemToRemove);								
                 }
+
+                MbeApp.bookcase.UpdatePriorities();
 
                 MbeApp.userDictionaries.Dictionaries.RemoveAt(this.userDictionariesDictionariesListBox.SelectedIndex);
                 MbeApp.userDictionaries.SelectedUserDictionary = null;
