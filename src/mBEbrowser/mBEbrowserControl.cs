@@ -45,6 +45,7 @@ namespace mBEbrowser
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             this.webBrowser.ScrollBarsEnabled = true;
             this.webBrowser.IsWebBrowserContextMenuEnabled = false;
+            this.webBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser_DocumentCompleted);
             this.Controls.Add(this.webBrowser);
         }
 
@@ -150,6 +151,14 @@ namespace mBEbrowser
                 this.subscribedDocument = this.webBrowser.Document;
                 this.subscribedDocument.MouseDown += new HtmlElementEventHandler(document_MouseDown);
             }
+        }
+
+        /// <summary>
+        /// A page drawn by treeUpdate or listBoxUpdate, or the first one loaded, may be a new document: its clicks are followed too.
+        /// </summary>
+        private void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            Initialize(this.viewerDataDir);
         }
 
         private void document_MouseDown(object sender, HtmlElementEventArgs e)
