@@ -55,8 +55,8 @@ namespace MultiBankExplorer.Tests
             });
         }
 
-        /// <summary>Clicks a button that opens a dialog, fills the dialog's fields and presses OK.</summary>
-        private static void Dialog<T>(Form window, string clickHandler, params string[] fields) where T : ToolDialog
+        /// <summary>Clicks a button that opens a modal window, without waiting; the result tells when the click is done.</summary>
+        private static Func<bool> Press(Form window, string clickHandler)
         {
             bool done = false;
             UiThread.Post(() =>
@@ -65,6 +65,13 @@ namespace MultiBankExplorer.Tests
                     .Invoke(window, new object[] { null, EventArgs.Empty });
                 done = true;
             });
+            return () => done;
+        }
+
+        /// <summary>Clicks a button that opens a dialog, fills the dialog's fields and presses OK.</summary>
+        private static void Dialog<T>(Form window, string clickHandler, params string[] fields) where T : ToolDialog
+        {
+            Func<bool> done = Press(window, clickHandler);
             T dialog = UiThread.OpenForm<T>();
             UiThread.Run(() =>
             {
@@ -78,7 +85,7 @@ namespace MultiBankExplorer.Tests
                 }
                 ((Button)dialog.AcceptButton).PerformClick();
             });
-            Assert.True(UiThread.WaitFor(() => done));
+            Assert.True(UiThread.WaitFor(done));
         }
 
         [Fact]
@@ -156,15 +163,9 @@ namespace MultiBankExplorer.Tests
         /// <summary>Clicks a button that asks before it removes, and answers yes.</summary>
         private static void Remove(Form window, string clickHandler)
         {
-            bool done = false;
-            UiThread.Post(() =>
-            {
-                window.GetType().GetMethod(clickHandler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(window, new object[] { null, EventArgs.Empty });
-                done = true;
-            });
+            Func<bool> done = Press(window, clickHandler);
             Assert.True(UiThread.Answer(DialogResult.Yes));
-            Assert.True(UiThread.WaitFor(() => done));
+            Assert.True(UiThread.WaitFor(done));
         }
 
         [Fact]
