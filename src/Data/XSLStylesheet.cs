@@ -1401,10 +1401,10 @@ namespace MultiBankExplorer.Data
                     string strng = mc[0].ToString().Replace(',', '.');
                     fs = float.Parse(strng, CultureInfo.InvariantCulture);
                 } catch (FormatException) {
-                    fs = 12f;
+                    fs = MbeSettings.DefaultFontSize;
                 }
             } else {
-                fs = 12f;
+                fs = MbeSettings.DefaultFontSize;
             }
 
             mc = Regex.Matches(styleString, "font-style:(.[^;]+);");
@@ -1431,8 +1431,8 @@ namespace MultiBankExplorer.Data
             return new Font(ff, fs, fstl);
         }
 
-        private Font explorerBodyFont = new Font(FontFamily.GenericSansSerif, 12);
-        private Font explorerHInnerFont = new Font(FontFamily.GenericSansSerif, 12);
+        private Font explorerBodyFont = new Font(FontFamily.GenericSansSerif, MbeSettings.DefaultFontSize);
+        private Font explorerHInnerFont = new Font(FontFamily.GenericSansSerif, MbeSettings.DefaultFontSize);
 
         private static Color GetFontColor(string styleString)
         {

@@ -525,7 +525,7 @@ namespace MultiBankExplorer.Presentation
 
         private void BookcaseToolWindow_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)27) Close();
+            if (e.KeyChar == (char)Keys.Escape) Close();
         }
         
         private void BookcaseToolWindow_MouseDoubleClick(object sender, MouseEventArgs e)

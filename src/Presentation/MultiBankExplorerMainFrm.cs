@@ -1170,7 +1170,7 @@ namespace MultiBankExplorer.Presentation
             }
             if (temp == null)
             {
-                if (MbeApp.history.HistoryBackList.Count == 10)
+                if (MbeApp.history.HistoryBackList.Count == MbeSettings.HistoryMax)
                 {
                     MbeApp.history.HistoryBackList.RemoveAt(MbeApp.history.HistoryBackList.Count - 1);
                 }
@@ -1203,7 +1203,7 @@ namespace MultiBankExplorer.Presentation
             }
             if (temp == null)
             {
-                if (MbeApp.history.HistoryBackList.Count == 10)
+                if (MbeApp.history.HistoryBackList.Count == MbeSettings.HistoryMax)
                 {
                     MbeApp.history.HistoryBackList.RemoveAt(MbeApp.history.HistoryBackList.Count - 1);
                 }

@@ -892,7 +892,7 @@ namespace MultiBankExplorer.Presentation {
         }
         
         private void SettingsToolWindow_KeyPress(object sender, KeyPressEventArgs e) {
-            if(e.KeyChar == 27){
+            if(e.KeyChar == (char)Keys.Escape){
                 this.Close();
             }
         }

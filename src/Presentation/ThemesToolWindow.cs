@@ -1161,7 +1161,7 @@ namespace MultiBankExplorer.Presentation
         private void ThemesToolWindow_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
             {
             // Pokud je stisknuta klávesa ESC, zavři okno
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
                 {
                 this.Close();
                 }

@@ -212,7 +212,7 @@ namespace MultiBankExplorer.Presentation
         private void UserDictionariesToolWindow_KeyPress(object sender, KeyPressEventArgs e)
         {
             // ESC key
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 this.Close();
             }           

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using MultiBankExplorer.Data;
 
 namespace mBEbrowserSpace
 {
@@ -337,17 +338,17 @@ namespace mBEbrowserSpace
                 if (pictureBox.Image != null)
                 {
                     pictureBox.Width = pictureBox.Image.Width;
-                    pictureBox.Height = pictureBox.Image.Height + 27;
+                    pictureBox.Height = pictureBox.Image.Height + MbeSettings.ImageWhiteStripe;
                 }
                 else
                 {                    
                     pictureBox.Width = displayedImage.ImageData.Width;
-                    pictureBox.Height = displayedImage.ImageData.Height + 27;
+                    pictureBox.Height = displayedImage.ImageData.Height + MbeSettings.ImageWhiteStripe;
                     pictureBox.Image = displayedImage.ImageData;
                 }
                                 
                 int width = pictureBox.Image.Width + widthAdd + BorderWidth * 2;
-                int height = pictureBox.Image.Height + 27 + heightAdd + BorderWidth * 2;
+                int height = pictureBox.Image.Height + MbeSettings.ImageWhiteStripe + heightAdd + BorderWidth * 2;
                 ClientSize = new Size(width, height);
             }
             previouseWindowsSize = ClientSize;
@@ -364,7 +365,7 @@ namespace mBEbrowserSpace
                     Location = new Point(0, 0);
                     maximizeImage = true;
                     WindowState = FormWindowState.Normal;
-                    double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + 27);
+                    double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + MbeSettings.ImageWhiteStripe);
                     if ((screen.WorkingArea.Width - 7) / Size.Width >= screen.WorkingArea.Height / Size.Height)
                     {
                         Size = new Size((int)((screen.WorkingArea.Height - heightAdd - 7) * imageRatio), screen.WorkingArea.Height);
@@ -397,15 +398,15 @@ namespace mBEbrowserSpace
                     int pictureBoxCenterX = pictureBox.Location.X + (int)(pictureBox.Width / 2.0);
                     int pictureBoxCenterY = pictureBox.Location.Y + (int)(pictureBox.Height / 2.0);
                     Size size = pictureBox.Size;
-                    if (pictureBox.Image.Width > pictureBox.Image.Height + 27)
+                    if (pictureBox.Image.Width > pictureBox.Image.Height + MbeSettings.ImageWhiteStripe)
                     {   
-                        int newHeight = (int)(((pictureBox.Image.Height + 27) * ZoomStep) / pictureBox.Image.Width);
+                        int newHeight = (int)(((pictureBox.Image.Height + MbeSettings.ImageWhiteStripe) * ZoomStep) / pictureBox.Image.Width);
                         size = new Size(pictureBox.Size.Width + ZoomStep, pictureBox.Size.Height + newHeight);
                     }
                     else
                     {   
-                        int newWidth = (int)((pictureBox.Image.Width * ZoomStep) / (pictureBox.Image.Height + 27));
-                        size = new Size(pictureBox.Size.Width + newWidth, pictureBox.Size.Height + 27 + ZoomStep);
+                        int newWidth = (int)((pictureBox.Image.Width * ZoomStep) / (pictureBox.Image.Height + MbeSettings.ImageWhiteStripe));
+                        size = new Size(pictureBox.Size.Width + newWidth, pictureBox.Size.Height + MbeSettings.ImageWhiteStripe + ZoomStep);
                     }
                     pictureBox.Location = new Point(pictureBoxCenterX - (int)(size.Width / 2.0), pictureBoxCenterY - (int)(size.Height / 2.0));
                     pictureBox.Image = ImageLoader.ResizeImageAccordingDemand(displayedImage.ImageData, size.Width, size.Height);                    
@@ -413,8 +414,8 @@ namespace mBEbrowserSpace
                 }
                 else
                 {
-                    double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + 27);
-                    int newHeight = pictureBox.Image.Height + 27;
+                    double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + MbeSettings.ImageWhiteStripe);
+                    int newHeight = pictureBox.Image.Height + MbeSettings.ImageWhiteStripe;
                     int newWidth = pictureBox.Image.Width;
                     if (imageRatio >= 1)
                     {
@@ -445,14 +446,14 @@ namespace mBEbrowserSpace
                     int pictureBoxCenterX = pictureBox.Location.X + (int)(pictureBox.Width / 2.0);
                     int pictureBoxCenterY = pictureBox.Location.Y + (int)(pictureBox.Height / 2.0);
                     Size size = pictureBox.Size;
-                    if (displayedImage.OriginalImageWidth > displayedImage.OriginalImageHeight + 27)
+                    if (displayedImage.OriginalImageWidth > displayedImage.OriginalImageHeight + MbeSettings.ImageWhiteStripe)
                     {
-                        int newHeight = (int)(((displayedImage.OriginalImageHeight + 27) * ZoomStep) / displayedImage.OriginalImageWidth);
+                        int newHeight = (int)(((displayedImage.OriginalImageHeight + MbeSettings.ImageWhiteStripe) * ZoomStep) / displayedImage.OriginalImageWidth);
                         size = new Size(pictureBox.Size.Width - ZoomStep, pictureBox.Size.Height - newHeight);
                     }
                     else
                     {
-                        int newWidth = (int)((displayedImage.OriginalImageWidth * ZoomStep) / (displayedImage.OriginalImageHeight + 27));
+                        int newWidth = (int)((displayedImage.OriginalImageWidth * ZoomStep) / (displayedImage.OriginalImageHeight + MbeSettings.ImageWhiteStripe));
                         size = new Size(pictureBox.Size.Width - newWidth, pictureBox.Size.Height - ZoomStep);
                     }
                     pictureBox.Location = new Point(pictureBoxCenterX - (int)(size.Width / 2.0), pictureBoxCenterY - (int)(size.Height / 2.0));
@@ -463,8 +464,8 @@ namespace mBEbrowserSpace
                 {
                     if (ClientSize.Width - ZoomStep > 100 || ClientSize.Height - ZoomStep > 100)
                     {
-                        double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + 27);
-                        int newHeight = pictureBox.Image.Height + 27;
+                        double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + MbeSettings.ImageWhiteStripe);
+                        int newHeight = pictureBox.Image.Height + MbeSettings.ImageWhiteStripe;
                         int newWidth = pictureBox.Image.Width;
                         if (imageRatio >= 1)
                         {
@@ -680,10 +681,10 @@ namespace mBEbrowserSpace
             {
                 if (!(resizeAmount >= 0 && (Size.Width > Screen.PrimaryScreen.WorkingArea.Width || Size.Height > Screen.PrimaryScreen.WorkingArea.Height)))
                 {                  
-                    double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + 27);
+                    double imageRatio = (double)pictureBox.Image.Width / ((double)pictureBox.Image.Height + MbeSettings.ImageWhiteStripe);
                     int right = Bounds.Right;
                     int top = Bounds.Top;
-                    int newHeight = pictureBox.Image.Height + 27;
+                    int newHeight = pictureBox.Image.Height + MbeSettings.ImageWhiteStripe;
                     int newWidth = pictureBox.Image.Width;
                     if (imageRatio >= 1)
                     {
@@ -809,7 +810,7 @@ namespace mBEbrowserSpace
 
         void IllustrationFrm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 27)
+            if (e.KeyChar == (char)Keys.Escape)
             {
                 Close();
             }
