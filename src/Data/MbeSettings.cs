@@ -686,7 +686,7 @@ namespace MultiBankExplorer.Data
                     availableLanguages.Clear();
                     foreach (XmlNode node in doc.GetElementsByTagName(LanguageIdXmlTitle))
                     {
-                        String languageId = node.Attributes[0].Value.ToString();
+                        String languageId = node.Attributes[0].Value;
                         if (languageId.Length == 2)
                         {
                             Language language = new Language();

@@ -1387,7 +1387,7 @@ namespace MultiBankExplorer.Data
             FontFamily ff;
             if (mc.Count == 1) {
                 string[] str = Regex.Split(mc[0].ToString(), "[:;]");
-                ff = new FontFamily(str[1].ToString().Trim());
+                ff = new FontFamily(str[1].Trim());
             } else {
                 ff = new FontFamily(MbeSettings.DefaultFont.Name);
             }
@@ -1411,7 +1411,7 @@ namespace MultiBankExplorer.Data
             FontStyle fstl;
             if (mc.Count == 1) {
                 string[] str = Regex.Split(mc[0].ToString(), "[:;]");
-                if (String.Compare(str[1].ToString(), "italic", true, CultureInfo.CurrentCulture) == 0) {
+                if (String.Compare(str[1], "italic", true, CultureInfo.CurrentCulture) == 0) {
                     fstl = FontStyle.Italic;
                 } else {
                     fstl = FontStyle.Regular;
@@ -1423,7 +1423,7 @@ namespace MultiBankExplorer.Data
             mc = Regex.Matches(styleString, "font-weight:(.[^;]+);");
             if (mc.Count == 1) {
                 string[] str = Regex.Split(mc[0].ToString(), "[:;]");
-                if (String.Compare(str[1].ToString(), "bold", true, CultureInfo.CurrentCulture) == 0) {
+                if (String.Compare(str[1], "bold", true, CultureInfo.CurrentCulture) == 0) {
                     fstl |= FontStyle.Bold;
                 }
             }

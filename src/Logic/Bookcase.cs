@@ -123,9 +123,9 @@ namespace MultiBankExplorer.Logic
         {
             if (up && this.selectedBook.Priority != 0)
             {
-                this.activeBooks.RemoveAt((int)this.selectedBook.Priority);
+                this.activeBooks.RemoveAt(this.selectedBook.Priority);
                 this.selectedBook.Priority--;
-                this.activeBooks.Insert((int)this.selectedBook.Priority, this.selectedBook);
+                this.activeBooks.Insert(this.selectedBook.Priority, this.selectedBook);
 
                 // Update all priorities
                 for (int i = 0; i < this.activeBooks.Count; i++)
@@ -136,9 +136,9 @@ namespace MultiBankExplorer.Logic
             }
             else if (!up && this.selectedBook.Priority < this.activeBooks.Count - this.activeUserBooksCount - 1)
             {
-                this.activeBooks.RemoveAt((int)this.selectedBook.Priority);
+                this.activeBooks.RemoveAt(this.selectedBook.Priority);
                 this.selectedBook.Priority++;
-                this.activeBooks.Insert((int)this.selectedBook.Priority, this.selectedBook);
+                this.activeBooks.Insert(this.selectedBook.Priority, this.selectedBook);
 
                 // Update all priorities
                 for (int i = 0; i < this.activeBooks.Count; i++)
@@ -500,14 +500,14 @@ namespace MultiBankExplorer.Logic
             FileInfo selectedFile = new FileInfo(this.selectedBook.FileName);
             if (selectedFile.Extension == ".mbb" && counter > 1)
             {
-                this.activeBooks.RemoveAt((int)this.selectedBook.Priority);
+                this.activeBooks.RemoveAt(this.selectedBook.Priority);
                 this.selectedBook.Priority = (byte)this.availableBooks.Count;
                 this.availableBooks.Add(this.selectedBook);
             }
 
             if (selectedFile.Extension == ".mbu")
             {
-                this.activeBooks.RemoveAt((int)this.selectedBook.Priority);
+                this.activeBooks.RemoveAt(this.selectedBook.Priority);
                 this.selectedBook.Priority = (byte)this.availableBooks.Count;
                 this.availableBooks.Add(this.selectedBook);
 
@@ -523,7 +523,7 @@ namespace MultiBankExplorer.Logic
         /// </summary>
         internal void MoveToActiveBooks()
         {
-            this.availableBooks.RemoveAt((int)this.selectedBook.Priority);
+            this.availableBooks.RemoveAt(this.selectedBook.Priority);
             this.selectedBook.Priority = (byte)(this.activeBooks.Count - this.activeUserBooksCount);
 
             FileInfo selectedFile = new FileInfo(this.selectedBook.FileName);
@@ -535,7 +535,7 @@ namespace MultiBankExplorer.Logic
             else
             {
                 // Add book to the normal dictionaries, not to the user dictionaries
-                this.activeBooks.Insert((int)this.selectedBook.Priority, this.selectedBook);
+                this.activeBooks.Insert(this.selectedBook.Priority, this.selectedBook);
             }
 
             this.UpdatePriorities();

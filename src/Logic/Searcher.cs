@@ -983,7 +983,7 @@ namespace MultiBankExplorer.Logic
 				if (fs.Position % blockDataSize == 0 && ((BlockNumber - 1 >= FirstBlock))) //zacatek bklokuS
 				{
 					resPomoc = FindIndex(fs, book, BlockNumber-1, FirstBlock);
-					resPomoc.Add((Keyword)result[0]);
+					resPomoc.Add(result[0]);
 					result.Clear();
 					foreach(Keyword kwd in resPomoc)
 					{

@@ -370,7 +370,7 @@ namespace MultiBankExplorer.Presentation
                 foreach (Book book in MbeApp.bookcase.ActiveBooks)
                     bookcaseActiveBooksLstBox.Items.Add(book.Name);
 
-                bookcaseActiveBooksLstBox.SelectedItem = bookcaseActiveBooksLstBox.Items[(int)MbeApp.bookcase.SelectedBook.Priority];
+                bookcaseActiveBooksLstBox.SelectedItem = bookcaseActiveBooksLstBox.Items[MbeApp.bookcase.SelectedBook.Priority];
             }
             bookBrowserTop.listBoxUpdate(bookcaseActiveBooksLstBox, MbeSettings.ActiveBooksListBoxHeight);
         }
@@ -393,7 +393,7 @@ namespace MultiBankExplorer.Presentation
                 foreach (Book book in MbeApp.bookcase.ActiveBooks)
                     bookcaseActiveBooksLstBox.Items.Add(book.Name);
 
-                bookcaseActiveBooksLstBox.SelectedItem = bookcaseActiveBooksLstBox.Items[(int)MbeApp.bookcase.SelectedBook.Priority];
+                bookcaseActiveBooksLstBox.SelectedItem = bookcaseActiveBooksLstBox.Items[MbeApp.bookcase.SelectedBook.Priority];
             }
             bookBrowserTop.listBoxUpdate(bookcaseActiveBooksLstBox, MbeSettings.ActiveBooksListBoxHeight);
         }

@@ -1445,7 +1445,7 @@ namespace MultiBankExplorer.Presentation
         private void applicationHelpToolStripMenuItem_Click(Object sender, EventArgs e)
         {
             String shortLanguageName = 
-                System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName.ToString();
+                System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
             try
             {
                 Process.Start("Help/help_" + shortLanguageName + ".chm");

@@ -321,19 +321,19 @@ namespace mBEbrowserSpace
                 heightAdd = 0;
                 if (menuToolStrip.Parent == toolStripContainer.RightToolStripPanel)
                 {
-                    widthAdd = (int)menuToolStrip.Width;
+                    widthAdd = menuToolStrip.Width;
                 }
                 if (menuToolStrip.Parent == toolStripContainer.LeftToolStripPanel)
                 {
-                    widthAdd = (int)menuToolStrip.Width;
+                    widthAdd = menuToolStrip.Width;
                 }
                 if (menuToolStrip.Parent == toolStripContainer.TopToolStripPanel)
                 {
-                    heightAdd = (int)menuToolStrip.Height;
+                    heightAdd = menuToolStrip.Height;
                 }
                 if (menuToolStrip.Parent == toolStripContainer.BottomToolStripPanel)
                 {
-                    heightAdd = (int)menuToolStrip.Height;
+                    heightAdd = menuToolStrip.Height;
                 }               
                 if (pictureBox.Image != null)
                 {

@@ -116,7 +116,7 @@ namespace mBEbrowserSpace
 			int sourceWidth = imgPhoto.Width;
 			int sourceHeight = imgPhoto.Height;
 
-			if (((double)destWidth / (double)sourceWidth) <= ((double)(double)destHeight / (double)sourceHeight))
+			if (((double)destWidth / (double)sourceWidth) <= ((double)destHeight / (double)sourceHeight))
 				destHeight = (int)(((double)destWidth / (double)imgPhoto.Width) * sourceHeight);
 			else
 				destWidth = (int)(((double)destHeight / (double)sourceHeight) * sourceWidth);
