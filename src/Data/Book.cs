@@ -32,16 +32,14 @@ namespace MultiBankExplorer.Data {
     }
 
     internal string GetStyleSheetFileName() {
-      string idFilePath = this.fileName;
-      string[] x = idFilePath.Split(new char[] {'\\', '/', '.'});
+      string[] x = this.fileName.Split(new char[] {'\\', '/', '.'});
       string xslFile = x[1];
       xslFile += ".xsl";
       return xslFile;
     }
 
     internal string GetMiniStyleSheetFileName() {
-      string idFilePath = this.fileName;
-      string[] x = idFilePath.Split(new char[] {'\\', '/', '.'});
+      string[] x = this.fileName.Split(new char[] {'\\', '/', '.'});
       string xslFile = x[1];
       xslFile += "Mini.xsl";
       return xslFile;

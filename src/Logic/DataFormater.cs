@@ -28,8 +28,7 @@ namespace MultiBankExplorer.Logic {
 				,FileAccess.Read);
 				BinaryReader brData=new BinaryReader(stProject);
 				stProject.Seek(DataPos,SeekOrigin.Begin);
-				byte[] txtBytes=new byte[DataLen];
-				txtBytes=Utility.ByteArrayDecrypt(brData.ReadBytes((int)DataLen)
+				byte[] txtBytes=Utility.ByteArrayDecrypt(brData.ReadBytes((int)DataLen)
 				,DataPos/blockDataSize,DataLen);
 				string s=Utility.Utf8ToString(txtBytes);
 				stProject.Close();

@@ -267,9 +267,7 @@ namespace MultiBankExplorer.Logic
 				
 				if (!fileInfo.Exists) continue;
 				if (!fileInfo.Directory.Name.Equals("User Dictionaries")) continue;
-				ArrayList UserProcessedResults = new ArrayList();
-							
-				UserProcessedResults = FindUserIndex(book);
+				ArrayList UserProcessedResults = FindUserIndex(book);
 				
 				foreach(UserKeyword userkeyword in UserProcessedResults)
 				{
@@ -867,9 +865,7 @@ namespace MultiBankExplorer.Logic
 				}
 				else if (fileInfo.Extension == ".mbu")
 				{
-					ArrayList UserProcessedResults = new ArrayList();
-					
-					UserProcessedResults = FindUserIndex(book);
+					ArrayList UserProcessedResults = FindUserIndex(book);
 
 					if(UserProcessedResults.Count > 0)
 					{

@@ -485,8 +485,7 @@ namespace MultiBankExplorer.Presentation
 
         private String getHtmlTreeNodePath(HtmlElement element)
         {
-            String innerHtml = element.InnerHtml;
-            return innerHtml;
+            return element.InnerHtml;
         }
 
         private void DisplayData(Object sender, DataToDisplayEventArgs e)

@@ -150,8 +150,6 @@ namespace MultiBankExplorer.Presentation
 
         private void userDictionariesEditKeywordBtn_Click(object sender, EventArgs e)
         {
-            var EdituserKeywordWindow = default(EditUserKeywordToolWindow);
-
             if (userDictionariesKeywordsListBox.SelectedItem == null)
             {
                 MessageBox.Show("Vyberte heslo, které chcete upravit.", "Upravit heslo", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -163,7 +161,7 @@ namespace MultiBankExplorer.Presentation
             string index = ((MultiBankExplorer.Data.UserKeyword)MbeApp.userDictionaries.SelectedUserDictionary.UserDictionaryKeywords[MbeApp.userDictionaries.SelectedUserDictionary.EditedKeywordIndex]).Index;
             string translation = ((MultiBankExplorer.Data.UserKeyword)MbeApp.userDictionaries.SelectedUserDictionary.UserDictionaryKeywords[MbeApp.userDictionaries.SelectedUserDictionary.EditedKeywordIndex]).Translation;
             
-            EdituserKeywordWindow = new EditUserKeywordToolWindow(index, translation);
+            EditUserKeywordToolWindow EdituserKeywordWindow = new EditUserKeywordToolWindow(index, translation);
             EdituserKeywordWindow.ShowDialog(this);
 
             userDictionariesKeywordsListBox.Items.Clear();
@@ -383,7 +381,6 @@ namespace MultiBankExplorer.Presentation
         {
             int i = 0;
             int itemToRemove = -1;
-            System.IO.FileInfo file = default(System.IO.FileInfo);
 
             if (userDictionariesDictionariesListBox.SelectedItem == null)
             {
@@ -394,7 +391,7 @@ namespace MultiBankExplorer.Presentation
 
             if (MessageBox.Show(string.Format(CultureInfo.CurrentCulture, global::RalsaVel.Properties.Messages.mConfirmationLong), global::RalsaVel.Properties.Messages.mConfirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                file = new System.IO.FileInfo(MbeApp.userDictionaries.SelectedUserDictionary.FilePath);
+                System.IO.FileInfo file = new System.IO.FileInfo(MbeApp.userDictionaries.SelectedUserDictionary.FilePath);
                 file.Delete();
 
                 for (i = 0; i < MbeApp.bookcase.ActiveBooks.Count; i++)

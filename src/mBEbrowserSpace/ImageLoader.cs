@@ -15,23 +15,20 @@ namespace mBEbrowserSpace
 		{
 			try
 			{
-				System.Drawing.Image imgPhoto = null;
-				imgPhoto = System.Drawing.Image.FromFile(fileName);
+				System.Drawing.Image imgPhoto = System.Drawing.Image.FromFile(fileName);
 
 				if (imgPhoto != null)
 				{
 					int initialWidth = imgPhoto.Width;
 					int initialHeight = imgPhoto.Height;
-          FileInfo fileInfo = new FileInfo(fileName);
 
-					DisplayedImage newImage = new DisplayedImage(fileName, imgPhoto, initialWidth, initialHeight,
+					return new DisplayedImage(fileName, imgPhoto, initialWidth, initialHeight,
 																										 initialWidth, initialHeight);
-					return newImage;
 				}
 
 				return null;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return null;
 			}
