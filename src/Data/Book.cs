@@ -32,15 +32,15 @@ namespace MultiBankExplorer.Data {
     }
 
     internal string GetStyleSheetFileName() {
-      string[] x = this.fileName.Split(new char[] {'\\', '/', '.'});
-      string xslFile = x[1];
+      string[] pathParts = this.fileName.Split(new char[] {'\\', '/', '.'});
+      string xslFile = pathParts[1];
       xslFile += ".xsl";
       return xslFile;
     }
 
     internal string GetMiniStyleSheetFileName() {
-      string[] x = this.fileName.Split(new char[] {'\\', '/', '.'});
-      string xslFile = x[1];
+      string[] pathParts = this.fileName.Split(new char[] {'\\', '/', '.'});
+      string xslFile = pathParts[1];
       xslFile += "Mini.xsl";
       return xslFile;
     }

@@ -131,8 +131,8 @@ namespace MultiBankExplorer.Logic
                 tmpMediaLoader.CreateAndLoadMultimediaFile(fileName, "TOP", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
 
                 string[] parameter = { MbeSettings.TemporaryDir + "/" + fileName };
-                IllustrationFrm test = new IllustrationFrm(parameter);
-                test.Show();
+                IllustrationFrm illustrationFrm = new IllustrationFrm(parameter);
+                illustrationFrm.Show();
                 return;
             }
 
@@ -150,8 +150,8 @@ namespace MultiBankExplorer.Logic
                 tmpMediaLoader.CreateAndLoadMultimediaFile(fileName, "TOP", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
 
                 string[] parameter = { MbeSettings.TemporaryDir + "/" + fileName };
-                IllustrationFrm test = new IllustrationFrm(parameter);
-                test.Show();
+                IllustrationFrm illustrationFrm = new IllustrationFrm(parameter);
+                illustrationFrm.Show();
                 return;
             }
 
@@ -222,8 +222,8 @@ namespace MultiBankExplorer.Logic
             tmpMediaLoader.CreateAndLoadMultimediaFile(fileName, "I", MbeApp.appSearcher.CurrentKeyword.KeywordBook.FileName);
 
             string[] parameter = { MbeSettings.TemporaryDir + "/" + fileName };
-            IllustrationFrm test = new IllustrationFrm(parameter);
-            test.Show();
+            IllustrationFrm illustrationFrm = new IllustrationFrm(parameter);
+            illustrationFrm.Show();
         }
 
         /// <summary>

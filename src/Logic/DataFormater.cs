@@ -24,14 +24,14 @@ namespace MultiBankExplorer.Logic {
 		protected static string LoadData(string filePath,long DataPos,long DataLen) {
 			FileInfo file=new FileInfo(filePath);
 			if (file.Exists) {
-				FileStream stProject=new FileStream(filePath,FileMode.Open
+				FileStream stBook=new FileStream(filePath,FileMode.Open
 				,FileAccess.Read);
-				BinaryReader brData=new BinaryReader(stProject);
-				stProject.Seek(DataPos,SeekOrigin.Begin);
+				BinaryReader brData=new BinaryReader(stBook);
+				stBook.Seek(DataPos,SeekOrigin.Begin);
 				byte[] txtBytes=Utility.ByteArrayDecrypt(brData.ReadBytes((int)DataLen)
 				,DataPos/blockDataSize,DataLen);
 				string s=Utility.Utf8ToString(txtBytes);
-				stProject.Close();
+				stBook.Close();
 				return s;
 			} else {
 				return null;

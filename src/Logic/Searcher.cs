@@ -399,16 +399,16 @@ namespace MultiBankExplorer.Logic
 				foundIndexFinal = foundIndexFinal.Replace(notNeededChar,' ');
 			}
 			
-			int IndexLen = 0;
+			int charIndex = 0;
 			
-			while(IndexLen < foundIndexFinal.Length)
+			while(charIndex < foundIndexFinal.Length)
 			{
-				if((IndexLen + 1 + searchedFinal.Length) < foundIndexFinal.Length)
+				if((charIndex + 1 + searchedFinal.Length) < foundIndexFinal.Length)
 				{
 					//hledana fraze je mezi dvema mezerami
-					if(foundIndexFinal[IndexLen] == ' ' && foundIndexFinal[IndexLen + 1 + searchedFinal.Length] == ' ')
+					if(foundIndexFinal[charIndex] == ' ' && foundIndexFinal[charIndex + 1 + searchedFinal.Length] == ' ')
 					{
-						int c = String.Compare(searchedFinal, 0, foundIndexFinal, IndexLen + 1 , searchedFinal.Length, true, culture);
+						int c = String.Compare(searchedFinal, 0, foundIndexFinal, charIndex + 1 , searchedFinal.Length, true, culture);
 						if (c == 0)
 						{
 							compareRes = 0;
@@ -416,7 +416,7 @@ namespace MultiBankExplorer.Logic
 						}
 					}
 					//hledana fraze je na zacatku indexu
-					else if(IndexLen == 0 && foundIndexFinal[IndexLen + searchedFinal.Length] == ' ')
+					else if(charIndex == 0 && foundIndexFinal[charIndex + searchedFinal.Length] == ' ')
 					{
 						int c = String.Compare(searchedFinal, 0, foundIndexFinal, 0, searchedFinal.Length, true, culture);
 						if (c == 0)
@@ -427,11 +427,11 @@ namespace MultiBankExplorer.Logic
 					}
 				}
 				//hledana fraze je u konce indexu
-				else if((IndexLen + 1 + searchedFinal.Length) == foundIndexFinal.Length)
+				else if((charIndex + 1 + searchedFinal.Length) == foundIndexFinal.Length)
 				{
-					if(foundIndexFinal[IndexLen] == ' ')
+					if(foundIndexFinal[charIndex] == ' ')
 					{
-						int c = String.Compare(searchedFinal, 0, foundIndexFinal, IndexLen + 1 , searchedFinal.Length, true, culture);
+						int c = String.Compare(searchedFinal, 0, foundIndexFinal, charIndex + 1 , searchedFinal.Length, true, culture);
 						if (c == 0)
 						{
 							compareRes = 0;
@@ -439,7 +439,7 @@ namespace MultiBankExplorer.Logic
 						}
 					}
 				}
-				IndexLen++;
+				charIndex++;
 			}
 			
 			return compareRes;
@@ -516,14 +516,14 @@ namespace MultiBankExplorer.Logic
 			
 			int compareRes = 1;
 			
-			for(int IndexLen = 0; IndexLen < foundIndexFinal.Length; IndexLen++)
+			for(int charIndex = 0; charIndex < foundIndexFinal.Length; charIndex++)
 			{
-				if((IndexLen + 1 + searchedFinal.Length) < foundIndexFinal.Length)
+				if((charIndex + 1 + searchedFinal.Length) < foundIndexFinal.Length)
 				{
 					//hledana fraze je mezi dvema mezerami
-					if(foundIndexFinal[IndexLen] == ' ' && foundIndexFinal[IndexLen + 1 + searchedFinal.Length] == ' ')
+					if(foundIndexFinal[charIndex] == ' ' && foundIndexFinal[charIndex + 1 + searchedFinal.Length] == ' ')
 					{
-						int c = String.Compare(searchedFinal, 0, foundIndexFinal, IndexLen + 1 , searchedFinal.Length, true, culture);
+						int c = String.Compare(searchedFinal, 0, foundIndexFinal, charIndex + 1 , searchedFinal.Length, true, culture);
 						if (c == 0)
 						{
 							compareRes = 0;
@@ -531,7 +531,7 @@ namespace MultiBankExplorer.Logic
 						}
 					}
 					//hledana fraze je na zacatku indexu
-					else if(IndexLen == 0 && foundIndexFinal[IndexLen + searchedFinal.Length] == ' ')
+					else if(charIndex == 0 && foundIndexFinal[charIndex + searchedFinal.Length] == ' ')
 					{
 						int c = String.Compare(searchedFinal, 0, foundIndexFinal, 0, searchedFinal.Length, true, culture);
 						if (c == 0)
@@ -542,11 +542,11 @@ namespace MultiBankExplorer.Logic
 					}
 				}
 				//hledana fraze je u konce indexu
-				else if((IndexLen + 1 + searchedFinal.Length) == foundIndexFinal.Length)
+				else if((charIndex + 1 + searchedFinal.Length) == foundIndexFinal.Length)
 				{
-					if(foundIndexFinal[IndexLen] == ' ')
+					if(foundIndexFinal[charIndex] == ' ')
 					{
-						int c = String.Compare(searchedFinal, 0, foundIndexFinal, IndexLen + 1 , searchedFinal.Length, true, culture);
+						int c = String.Compare(searchedFinal, 0, foundIndexFinal, charIndex + 1 , searchedFinal.Length, true, culture);
 						if (c == 0)
 						{
 							compareRes = 0;

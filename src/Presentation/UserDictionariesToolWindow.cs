@@ -161,8 +161,8 @@ namespace MultiBankExplorer.Presentation
             string index = ((MultiBankExplorer.Data.UserKeyword)MbeApp.userDictionaries.SelectedUserDictionary.UserDictionaryKeywords[MbeApp.userDictionaries.SelectedUserDictionary.EditedKeywordIndex]).Index;
             string translation = ((MultiBankExplorer.Data.UserKeyword)MbeApp.userDictionaries.SelectedUserDictionary.UserDictionaryKeywords[MbeApp.userDictionaries.SelectedUserDictionary.EditedKeywordIndex]).Translation;
             
-            EditUserKeywordToolWindow EdituserKeywordWindow = new EditUserKeywordToolWindow(index, translation);
-            EdituserKeywordWindow.ShowDialog(this);
+            EditUserKeywordToolWindow editUserKeywordWindow = new EditUserKeywordToolWindow(index, translation);
+            editUserKeywordWindow.ShowDialog(this);
 
             userDictionariesKeywordsListBox.Items.Clear();
 
